@@ -204,18 +204,18 @@ public class userData : MonoBehaviour
 
 		if(presentScene == "hot") {
 			string userDeviceId = appConfig.GetUserDeviceId();
-			requestString = "http://203.0.113.10/MCSNS/getg.php?limit=30&flag=H&user=" + userDeviceId;
+			requestString = appConfig.GetServerURL() + "getg.php?limit=30&flag=H&user=" + userDeviceId;
 		} else if(presentScene == "rank") {
 			string presentRankType = variables.PresentRankType();
 	
 			if(presentRankType == "totally") {
-				requestString = "http://203.0.113.10/MCSNS/getg.php?limit=99&flag=T";
+				requestString = appConfig.GetServerURL() + "getg.php?limit=99&flag=T";
 			} else if(presentRankType == "monthly") {
-				requestString = "http://203.0.113.10/MCSNS/getg.php?limit=99&flag=M";
+				requestString = appConfig.GetServerURL() + "getg.php?limit=99&flag=M";
 			} else if(presentRankType == "weekly") {
-				requestString = "http://203.0.113.10/MCSNS/getg.php?limit=99&flag=W";
+				requestString = appConfig.GetServerURL() + "getg.php?limit=99&flag=W";
 			} else if(presentRankType == "daily") {
-				requestString = "http://203.0.113.10/MCSNS/getg.php?limit=99&flag=D";
+				requestString = appConfig.GetServerURL() + "getg.php?limit=99&flag=D";
 			}
 		}
 
@@ -333,7 +333,7 @@ public class userData : MonoBehaviour
 
         userID = appConfig.GetUserDeviceId();
         
-        serverURL = "http://203.0.113.10/MCSNS/putrecords.php?";
+        serverURL = appConfig.GetServerURL() + "putrecords.php?";
 
 		// SetUploadItem reads serverURL and userID, so both are set before this call.
 		returnData = SetUploadItem();

@@ -210,8 +210,7 @@ public class variables : MonoBehaviour
     }
 
     /// <summary>
-    /// Only "Korean" and "English" are mapped. Any other language keeps the previous xmlPath, which
-    /// is null if neither was ever matched.
+    /// "Korean" maps to the Korean file. "English" and any other language map to the English file.
     /// </summary>
     public virtual string GetXmlFilePath()
     {
@@ -221,6 +220,7 @@ public class variables : MonoBehaviour
                 xmlPath = "contentsStringsKorean";
                 break;
             case "English":
+            default:
                 xmlPath = "contentsStringsEnglish";
                 break;
         }
