@@ -127,7 +127,7 @@ public class KoreanTests : GameTest
 		Assert.Equal("Korean", PlayerPrefs.GetString("language"));
 		Do("touch");
 		Assert.Equal("contentsStringsKorean", Variables.GetXmlFilePath());
-		Assert.DoesNotContain("Wave Tiles", TextOf("Canvas/windowHot/hotItemsPanel/item42/txtTitle"));
+		Assert.Equal("물결 타일 ( by 엘사 노로우 )", TextOf("Canvas/windowHot/hotItemsPanel/item42/txtTitle"));
 	}
 }
 

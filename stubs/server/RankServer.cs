@@ -72,22 +72,13 @@ namespace RankServer
 				}
 				string page = context.Request.Url.AbsolutePath;
 				page = page.Substring(page.LastIndexOf('/') + 1);
-				string answer = null;
-				int status = 200;
-				try
-				{
-					answer = page == "putrecords.php" ? PutRecords(context.Request)
-						: page == "getg.php" ? GetG(context.Request)
-						: null;
-					status = answer == null ? 404 : 200;
-				}
-				catch (FormatException)
-				{
-					status = 400;
-				}
+				string answer = page == "putrecords.php" ? PutRecords(context.Request)
+					: page == "getg.php" ? GetG(context.Request)
+					: null;
+				int status = answer == null ? 404 : 200;
 				context.Response.StatusCode = status;
 				context.Response.ContentType = "text/plain; charset=utf-8";
-				byte[] body = Encoding.UTF8.GetBytes(answer ?? (status == 404 ? "not found" : "bad request"));
+				byte[] body = Encoding.UTF8.GetBytes(answer ?? "not found");
 				context.Response.ContentLength64 = body.Length;
 				context.Response.OutputStream.Write(body, 0, body.Length);
 				context.Response.Close();
