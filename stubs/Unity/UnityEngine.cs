@@ -79,8 +79,6 @@ namespace UnityEngine
 
 		public Transform transform { get { return (Transform)components[0]; } }
 
-		public GameObject gameObject { get { return this; } }
-
 		public bool activeSelf { get { return active; } }
 
 		public bool activeInHierarchy
@@ -454,7 +452,6 @@ namespace UnityEngine
 	public enum NetworkReachability
 	{
 		NotReachable,
-		ReachableViaCarrierDataNetwork,
 		ReachableViaLocalAreaNetwork
 	}
 
@@ -571,12 +568,12 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// Kept in a file (PLAYERPREFS_FILE, else PlayerPrefs.txt beside the program) so that a second start
+	/// Kept in the file PlayerPrefs.txt beside the program, so that a second start
 	/// reads what the first wrote.
 	/// </summary>
 	public static class PlayerPrefs
 	{
-		public static string file = Environment.GetEnvironmentVariable("PLAYERPREFS_FILE") ?? Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
+		public static string file = Path.Combine(AppContext.BaseDirectory, "PlayerPrefs.txt");
 		private static Dictionary<string, string> values;
 
 		private static Dictionary<string, string> Values()
@@ -664,8 +661,6 @@ namespace UnityEngine
 		/// Makes the named scene's objects; set by the start.
 		/// </summary>
 		public static Action<string> SceneBuilder;
-
-		public static IList<GameObject> Roots { get { return roots; } }
 
 		/// <summary>
 		/// Empties the scene and the loop, for a new start in the same process.
