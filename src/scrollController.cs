@@ -108,6 +108,7 @@ public class scrollController : MonoBehaviour
 		SetItemOn();
 		
 		isScroll = true;
+		SendMessage("SetTask", "spriteLoaded");
 	}
 
 

@@ -842,7 +842,8 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs at least one frame, then frames until nothing waits, at most maxSeconds.
+		/// Runs at least one frame, then frames until nothing waits, at most maxSeconds, then one
+		/// more frame, as the engine keeps running frames between a user's touches.
 		/// </summary>
 		public static void RunUntilIdle(double maxSeconds)
 		{
@@ -853,6 +854,7 @@ namespace UnityEngine
 				Thread.Sleep(5);
 			}
 			while (Busy && watch.Elapsed.TotalSeconds < maxSeconds);
+			RunFrame();
 		}
 
 		public static void Quit()
