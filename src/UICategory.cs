@@ -464,7 +464,7 @@ public class UICategory : MonoBehaviour
         else if (typeValueLocal == "itemTitle")
         {
             i = 0;
-            for (; i <= totalItemCount - 1; i++)
+            for (; i <= array6.length - 1; i++)
             {
                 itemTitle =
                     (Text)GameObject.Find(
@@ -927,7 +927,8 @@ public class UICategory : MonoBehaviour
     public virtual void OpenAds()
     {
         AlertStopMoreHearts();
-        GameObject.FindWithTag("popup").SetActive(false);
+        UnityEngine.Object.Destroy(GameObject.FindWithTag("popup"));
+        isPop = false;
         GameObject.Find("mainController").SendMessage("BtnAds");
     }
 
@@ -945,7 +946,7 @@ public class UICategory : MonoBehaviour
 
     public virtual void AlertStopMoreHearts()
     {
-        variables.SetIsAlertNoHearts(true);
+        variables.SetIsAlertNoHearts(false);
         Animator animator = null;
         animator = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
         animator.Play("btnMoreHeartStand");

@@ -699,13 +699,14 @@ public class UIFavorite : MonoBehaviour
     }
 
     /// <summary>
-    /// Stops the button animation and hides the "popup"-tagged object, then asks mainController to
-    /// run BtnAds.
+    /// Stops the button animation and destroys the "popup"-tagged object, then asks mainController
+    /// to run BtnAds.
     /// </summary>
     public virtual void OpenAds()
     {
         AlertStopMoreHearts();
-        GameObject.FindWithTag("popup").SetActive(false);
+        UnityEngine.Object.Destroy(GameObject.FindWithTag("popup"));
+        isPop = false;
         GameObject.Find("mainController").SendMessage("BtnAds");
     }
     
@@ -721,11 +722,11 @@ public class UIFavorite : MonoBehaviour
     }
     
     /// <summary>
-    /// Plays the standing animation and also sets the no-hearts flag to true.
+    /// Plays the standing animation and clears the no-hearts flag.
     /// </summary>
     public virtual void AlertStopMoreHearts()
     {
-        variables.SetIsAlertNoHearts(true);
+        variables.SetIsAlertNoHearts(false);
         Animator btnMoreHeartAlert = null;
         btnMoreHeartAlert = ((Animator)(GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator))));
         btnMoreHeartAlert.Play("btnMoreHeartStand");

@@ -362,8 +362,9 @@ public class UIHot : UnityEngine.MonoBehaviour
     public virtual void OpenAds()
     {
         this.AlertStopMoreHearts();
-        // The popup is found by tag and only deactivated, not destroyed.
-        UnityEngine.GameObject.FindWithTag("popup").SetActive(false);
+        // The popup is found by tag and destroyed, as the back key does.
+        UnityEngine.Object.Destroy(UnityEngine.GameObject.FindWithTag("popup"));
+        this.isPop = false;
         // Ads are started by message on the object named "mainController". A missing object makes
         // Find return null and this line throws.
         UnityEngine.GameObject.Find("mainController").SendMessage("BtnAds");
@@ -521,7 +522,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         // All menu buttons are ignored while isMenuCanTouch is false. This only becomes true again
         // at the end of InitItems.
         if (this.isMenuCanTouch) {
-            this.transition.SetVisible(false);
+            this.transition.SetVisible(true);
             UnityEngine.Application.LoadLevel("ingameFavorite");
         }
     }
@@ -790,12 +791,11 @@ public class UIHot : UnityEngine.MonoBehaviour
     }
     
     /// <summary>
-    /// Returns the button to the "btnMoreHeartStand" state. The flag written to variables is the
-    /// same value AlertMoreHearts writes.
+    /// Returns the button to the "btnMoreHeartStand" state and clears the no-hearts flag.
     /// </summary>
     public virtual void AlertStopMoreHearts()
     {
-        this.variables.SetIsAlertNoHearts(true);
+        this.variables.SetIsAlertNoHearts(false);
         UnityEngine.Animator anim;
         anim = null;
         anim = ((UnityEngine.Animator) UnityEngine.GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(UnityEngine.Animator)));

@@ -807,8 +807,7 @@ public class UIRank : MonoBehaviour
 
 	public virtual void AlertStopMoreHearts()
 	{
-		// This also sets the no-hearts flag to true; only OpenAds clears it.
-		variables.SetIsAlertNoHearts(true);
+		variables.SetIsAlertNoHearts(false);
 		Animator animator = null;
 		animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
 		animator.Play("btnMoreHeartStand");
@@ -872,8 +871,9 @@ public class UIRank : MonoBehaviour
 	public virtual void OpenAds()
 	{
 		AlertStopMoreHearts();
-		// The popup is hidden here rather than destroyed, unlike on Escape, and isPop stays true.
-		GameObject.FindWithTag("popup").SetActive(false);
+		// The popup is destroyed, as on Escape.
+		UnityEngine.Object.Destroy(GameObject.FindWithTag("popup"));
+		isPop = false;
 		variables.SetIsAlertNoHearts(false);
 
 		Animator animator = null;

@@ -207,8 +207,8 @@ public class scrollController : MonoBehaviour
 		Sprite spritePlaceholder = null;
 		
 		// isFirst forces item 0 on after each init, before the window loop; it is reset so later
-		// frames skip it.
-		if(isFirst == true)
+		// frames skip it. An empty list has no item 0.
+		if(isFirst == true && visibleArray.length > 0)
 		{
 			GameObject.Find(itemPath + visibleArray[0]).SetActive(true);
 			isFirst = false;

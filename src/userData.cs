@@ -66,6 +66,7 @@ public class userData : MonoBehaviour
 		// This starts true so that no failure is reported before the first request.
 		isResponse = true;
 
+		starArray = new Array();
 		starIsArray = new Array();
 
 		// The server timeout is in seconds and is compared against the sum of Time.deltaTime.
@@ -243,6 +244,12 @@ public class userData : MonoBehaviour
 			}
 		}
 		
+		// A failed or empty reply holds no list to parse; it is answered as a timeout is.
+		if(!String.IsNullOrEmpty(www.error) || www.text == "") {
+			Application.LoadLevel("alertConnection");
+			yield break;
+		}
+
 		// parsing return data from server
 		responseString = www.text;
 		string[] returnData = null;

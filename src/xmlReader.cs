@@ -215,8 +215,9 @@ public class xmlReader : MonoBehaviour {
 			for(int i = 0; i <= (receivedSpriteNameArray.length-1); i++){
 				// The lookup matches the received sprite name against the XML sprite names, so the
 				// same index selects every field of that item. A name missing from the XML gives
-				// -1, and the indexed reads below then fail.
+				// -1, and that item is left out.
 				index = System.Array.IndexOf(converted, receivedSpriteNameArray[i].ToString());
+				if(index < 0) continue;
 				
 				itemIdArray.Add(xmlItemIdArray[index]);
 				categoryIdArray.Add(xmlCategoryIdArray[index]);

@@ -14,8 +14,8 @@ using Xunit;
 /// </summary>
 public abstract class GameTest : IDisposable
 {
-	protected readonly RankServer.RankServer server;
-	protected readonly string url;
+	protected RankServer.RankServer server;
+	protected string url;
 
 	protected GameTest() : this("en-US")
 	{
@@ -35,6 +35,20 @@ public abstract class GameTest : IDisposable
 	public void Dispose()
 	{
 		server.Stop();
+	}
+
+	/// <summary>
+	/// Starts the program again against a server stand-in that knows the given content instead.
+	/// </summary>
+	protected void ServeInstead(string contents)
+	{
+		server.Stop();
+		string path = Path.Combine(Path.GetTempPath(), "contents" + Guid.NewGuid().ToString("N") + ".xml");
+		File.WriteAllText(path, contents);
+		server = new RankServer.RankServer(path);
+		url = server.Start(0);
+		Scenes.serverURL = url;
+		Program.Begin();
 	}
 
 	/// <summary>

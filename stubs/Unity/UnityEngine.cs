@@ -415,31 +415,35 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// An HTTP GET started at once; text is the body, "" on failure, once done.
+	/// An HTTP GET started at once; text is the body ("" on failure) and error the failure, once done.
 	/// </summary>
 	public class WWW
 	{
 		private static readonly HttpClient client = new HttpClient();
 		private readonly Task<string> request;
+		private string failure;
 
 		public WWW(string url)
 		{
 			request = Get(url);
 		}
 
-		private static async Task<string> Get(string url)
+		private async Task<string> Get(string url)
 		{
 			try
 			{
 				return await client.GetStringAsync(url);
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
+				failure = e.Message;
 				return "";
 			}
 		}
 
 		public bool isDone { get { return request.IsCompleted; } }
+
+		public string error { get { return request.IsCompleted ? failure : null; } }
 
 		public string text { get { return request.IsCompleted ? request.Result : ""; } }
 	}
