@@ -192,14 +192,12 @@ public class userData : MonoBehaviour
 	/// D).
 	/// </summary>
 	public virtual IEnumerator ServerData() {
-		UnityEngine.MonoBehaviour.print("\n///// presentScene : " + variables.PresentScene());
-		UnityEngine.MonoBehaviour.print("\n///// presentRankType : " + variables.PresentRankType());
+		print("\n///// presentScene : " + variables.PresentScene());
+		print("\n///// presentRankType : " + variables.PresentRankType());
 
 		int itemCount = 0;
 		Array itemIdArray = new Array();
-		itemIdArray.Clear();
 		Array itemHeartArray = new Array();
-		itemHeartArray.Clear();
 
 		string presentScene = variables.PresentScene();
 
@@ -252,16 +250,15 @@ public class userData : MonoBehaviour
 
 		// parsing return data from server
 		responseString = www.text;
-		string[] returnData = null;
 		// The reply is space-separated. The first token is the item count and each later token is
 		// "id,heart". For example, "2 1001,5 1002,3" gives count 2, ids [1001, 1002] and hearts
 		// [5, 3].
-		returnData = responseString.Split(" "[0]);
+		string[] returnData = responseString.Split(' ');
 		itemCount = int.Parse(returnData[0]);
 		// Starts at 1 so the count token is not read as an item. A token without a comma has no
 		// index 1 when its heart value is read.
 		for(int i = 1; i <= returnData.Length - 1; i++) {
-		    string[] returnItemData = returnData[i].Split(","[0]);
+		    string[] returnItemData = returnData[i].Split(',');
 		    itemIdArray.Add(returnItemData[0]);
 		    itemHeartArray.Add(returnItemData[1]);
 		}
@@ -278,7 +275,7 @@ public class userData : MonoBehaviour
 		// get heart value from server
 		xmlReader.GetItems(itemIdArray, itemHeartArray);
 
-		UnityEngine.MonoBehaviour.print("=++++++++++++++++++++++++++++");
+		print("=++++++++++++++++++++++++++++");
 
 		// upload
 		if(Application.loadedLevelName == "ingameRank") {
@@ -309,12 +306,9 @@ public class userData : MonoBehaviour
 
 	// if variables here it have upload favorite xml datas then it need to upload data
 	public virtual bool IsUpload() {
-		bool yes = true;
-		bool no = false;
-
 		Array t = variables.MyUsedHeartValueArray();
 
-		UnityEngine.MonoBehaviour.print("++++ myUsedHeartValueArray : " + t);
+		print("++++ myUsedHeartValueArray : " + t);
 
 		// The used-heart values are joined with no separator and checked one digit at a time. Any
 		// nonzero digit counts as a pending vote. For example, [0, 10] joins to "010" and its '1'
@@ -324,17 +318,15 @@ public class userData : MonoBehaviour
 		for(int i = 0; i <= strValue.Length - 1; i++) {
 			// Votes also need the XML item data to be loaded, since the upload maps positions to
 			// its sprite names.
-			if(int.Parse("" + strValue[i]) >= 1 && variables.IsXmlLoaded() == yes) {
-				return yes;
+			if(int.Parse("" + strValue[i]) >= 1 && variables.IsXmlLoaded() == true) {
+				return true;
 			}
 		}
 	
-		return no;
+		return false;
 	}
 
 	public virtual string SetRequestString() {
-        string returnData = null;
-
         uploadItemIdArray = new Array();
         uploadItemHeartArray = new Array();
 
@@ -343,9 +335,7 @@ public class userData : MonoBehaviour
         serverURL = appConfig.GetServerURL() + "putrecords.php?";
 
 		// SetUploadItem reads serverURL and userID, so both are set before this call.
-		returnData = SetUploadItem();
-		
-		return returnData;
+		return SetUploadItem();
 	}
 	public virtual string SetUploadItem() {
 		Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
@@ -368,18 +358,15 @@ public class userData : MonoBehaviour
 
 		int itemCount = uploadItemHeartArray.length;
 
-		UnityEngine.Debug.Log("uploadItemHeartArray.length" + uploadItemHeartArray.length);
-
-		string returnData = null;
+		Debug.Log("uploadItemHeartArray.length" + uploadItemHeartArray.length);
 
 		// The query becomes user=<device id>&count=N&pic=a,b&heart=x,y, with pic and heart in the
 		// same order.
-		returnData = serverURL 
+		return serverURL 
 			+ "user=" + userID 
 			+ "&count=" + itemCount
 			+ "&pic=" + uploadItemIdArray.Join(",")
 			+ "&heart=" + uploadItemHeartArray.Join(",");
-		return returnData;
 	}
 
 	public virtual void MakeRequestString() {
@@ -387,9 +374,7 @@ public class userData : MonoBehaviour
 	}
 
 	public virtual bool IsPossibleGiveHeart() {
-		bool returnValue = false;
-
-		return returnValue;
+		return false;
 	}
 
 	public virtual void ResetStarArray() {
@@ -398,14 +383,6 @@ public class userData : MonoBehaviour
 
 	public virtual void AddStar(int idValue) {
 		Array itemMass = variables.ItemMass();
-
-		// item star count
-		// xml item star count is a status of first view
-		object xmlItemHeartCount = itemMass[0];
-		// my item star count is player's current selected item star count
-		object myItemHeartCount;
-		// xml item id : xml item's id value that start value is 1000xxxx
-		object xmlItemID = itemMass[6];
 		
 		Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
 		string[] xmlSpriteNameString = (xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[]);
@@ -420,10 +397,9 @@ public class userData : MonoBehaviour
 			myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, ("" + idValue))] = int.Parse("" + myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, ("" + idValue))]) + 1;
 			
 			// myUsedStarArray
-			String usedStarString = null;
 			// The array is written back as a comma string, so variables keeps its own stored copy
 			// in step.
-			usedStarString = myUsedHeartValueArray.join(",");
+			String usedStarString = myUsedHeartValueArray.join(",");
 			variables.SetMyUsedHeartValueArray(usedStarString);
 			
 			string presentScene = variables.PresentScene();
@@ -463,13 +439,6 @@ public class userData : MonoBehaviour
 
 	public virtual void SubstractStar(int idValue) {
 		Array itemMass = variables.ItemMass();
-		// item star count
-		// xml item star count is a status of first view
-		object xmlItemHeartCount = itemMass[0];
-		// my item star count is player's current selected item star count
-		object myItemHeartCount;
-		// xml item id : xml item's id value that start value is 1000xxxx
-		object xmlItemID = itemMass[6];
 		
 		Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
 		string[] xmlSpriteNameString = (xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[]);
@@ -482,8 +451,7 @@ public class userData : MonoBehaviour
 			myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, ("" + idValue))] = int.Parse("" + myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, ("" + idValue))]) - 1;
 			
 			// myUsedStarArray
-			String usedStarString = null;
-			usedStarString = myUsedHeartValueArray.join(",");
+			String usedStarString = myUsedHeartValueArray.join(",");
 			variables.SetMyUsedHeartValueArray(usedStarString);
 			
 			string presentScene = variables.PresentScene();
@@ -509,8 +477,5 @@ public class userData : MonoBehaviour
 		} else {
 			Debug.Log("///// it have no heart");
 		}
-	}
-
-	public virtual void Main() {
 	}
 }
