@@ -63,9 +63,6 @@ public class xmlReader : MonoBehaviour {
 	/// </summary>
 	public void GetItems (Array receivedSpriteNameArrayValue, Array receivedItemHeartArrayValue) {
 
-		receivedSpriteNameArray = new Array();
-		receivedItemHeartArray = new Array();
-
 		receivedSpriteNameArray = receivedSpriteNameArrayValue;
 		receivedItemHeartArray = receivedItemHeartArrayValue;
 
@@ -137,26 +134,26 @@ public class xmlReader : MonoBehaviour {
 		// because the category or the hearts may have changed.
 		var presentScene = variables.PresentScene();
 		if(presentScene == "rank") {
-			var PresentRankType = variables.PresentRankType();
-			if(PresentRankType == "totally"){
+			var presentRankType = variables.PresentRankType();
+			if(presentRankType == "totally"){
 				if(variables.IsRankTLoaded() == false) {
 					makeItemArray();
 				} else {
 					UIRank.InitItems();
 				}
-			}else if(PresentRankType == "monthly"){
+			}else if(presentRankType == "monthly"){
 				if(variables.IsRankMLoaded() == false) {
 					makeItemArray();
 				} else {
 					UIRank.InitItems();
 				}
-			}else if(PresentRankType == "weekly"){
+			}else if(presentRankType == "weekly"){
 				if(variables.IsRankWLoaded() == false) {
 					makeItemArray();
 				} else {
 					UIRank.InitItems();
 				}
-			}else if(PresentRankType == "daily"){
+			}else if(presentRankType == "daily"){
 				if(variables.IsRankDLoaded() == false) {
 					makeItemArray();
 				} else {
@@ -171,9 +168,7 @@ public class xmlReader : MonoBehaviour {
 				UIHot.InitItems();
 			}			
 		} else {
-			// ■ それ以外のシーン
-			//   - カテゴリー
-			//   - お気に入り
+			// Any other scene: category or favourites.
 			makeItemArray();
 		}
 	}
@@ -205,7 +200,7 @@ public class xmlReader : MonoBehaviour {
 		tempItemHeartArray = new Array();
 		
 		//----------------------------------------------------
-		// temporarity create array by received spriteName
+		// temporarily create array by received spriteName
 		//----------------------------------------------------
 
 		
@@ -346,9 +341,6 @@ public class xmlReader : MonoBehaviour {
 			Debug.Log("error >>> items less than 1");
 			
 		}
-	}
-
-	public void Main () {
 	}
 	
 	
