@@ -94,8 +94,6 @@ public class scrollController : MonoBehaviour
 			maxVal = 5;
 		visibleArray = new Array();
 		invisibleArray = new Array();
-		visibleArray.Clear();
-		invisibleArray.Clear();
 		
 		// With maxVal 0 the loop runs no times.
 		for (var i = 0; i <= maxVal - 1; i++)
@@ -143,9 +141,9 @@ public class scrollController : MonoBehaviour
 		var diff = previousPivotValue - pivotValue;
 		if(diff < 0)
 		{
-			// Equals min = previousMax + 1, so only rows past the old window are loaded; e.g.
-			// previous pivot 5, new pivot 7 gives previousMax 8 and min 9, max 10.
-			min -= min - previousMax - 1;
+			// Only rows past the old window are loaded; e.g. previous pivot 5, new pivot 7 gives
+			// previousMax 8 and min 9, max 10.
+			min = previousMax + 1;
 			
 			// On a jump of more than one window the gap is capped so loading restarts at pivot - 3
 			// instead of spanning every skipped row.
@@ -170,9 +168,8 @@ public class scrollController : MonoBehaviour
 		}
 		else if(diff > 0)
 		{
-			// Equals max = previousMin - 1, the mirror of the downward case: only rows above the
-			// old window are loaded.
-			max -= max - previousMin + 1;
+			// The mirror of the downward case: only rows above the old window are loaded.
+			max = previousMin - 1;
 			
 			if((max - pivotValue) >= 4)
 				max = pivotValue + 3;

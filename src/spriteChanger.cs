@@ -69,13 +69,13 @@ public class spriteChanger : MonoBehaviour
 		Image buttonDailyImage = btnRankDaily.GetComponent("Image") as Image;
 		buttonDailyImage.overrideSprite = dailyNormal;
 		
-		Image buttonWeeklyImage = btnRankWeekly.GetComponent("Image") as Image;;
+		Image buttonWeeklyImage = btnRankWeekly.GetComponent("Image") as Image;
 		buttonWeeklyImage.overrideSprite = weeklyNormal;
 		
 		Image buttonMonthlyImage = btnRankMonthly.GetComponent("Image") as Image;
 		buttonMonthlyImage.overrideSprite = monthlyNormal;
 		
-		Image buttonTotalImage = btnRankTotal.GetComponent("Image") as Image;;
+		Image buttonTotalImage = btnRankTotal.GetComponent("Image") as Image;
 		buttonTotalImage.overrideSprite = totalNormal;
 	}
 }
