@@ -98,7 +98,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         // The total count gets a " /" prefix, so the two texts read side by side as, for example,
         // "3" and " /10".
         this.textLeftHeartCount.text = this.variables.MyLeftHeartCount().ToString();
-        this.textTotalHeartCount.text = System.Convert.ToString(" /") + this.variables.MyTotalHeartCount().ToString();
+        this.textTotalHeartCount.text = " /" + this.variables.MyTotalHeartCount().ToString();
         // The offline popup opens before the data request. ViewHot still runs either way, so a
         // request is made even while unreachable.
         if (UnityEngine.Application.internetReachability == UnityEngine.NetworkReachability.NotReachable)
@@ -223,7 +223,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         itemHeart = ((UnityEngine.GameObject) null);
         UnityEngine.GameObject itemViewDetails;
         itemViewDetails = ((UnityEngine.GameObject) null);
-        UnityEngine.Debug.Log(System.Convert.ToString("item title array : ") + System.Convert.ToString(itemTitleArray));
+        UnityEngine.Debug.Log("item title array : " + itemTitleArray);
         // With an empty sprite-name column the loop body never runs. The panel then gets height 0
         // and the scroll setup still runs.
         for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1) {
@@ -233,7 +233,7 @@ public class UIHot : UnityEngine.MonoBehaviour
             item.transform.SetParent(((UnityEngine.RectTransform) UnityEngine.GameObject.FindWithTag("itemsPanel").GetComponent("RectTransform")));
             // The row name "item" plus the sprite name is how every later lookup finds this row.
             // Sprite names must be unique, or Find returns the first row with that name.
-            item.name = System.Convert.ToString("item") + System.Convert.ToString(spriteNameArray[index]);
+            item.name = "item" + spriteNameArray[index];
             itemHeart = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.totalHeart, new UnityEngine.Vector3(((float) 0), ((float) 0), ((float) 0)), UnityEngine.Quaternion.identity));
             itemHeart.transform.SetParent(((UnityEngine.RectTransform) item.GetComponent("RectTransform")));
             UnityEngine.Vector3 heartPositionX = ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position;
@@ -248,42 +248,42 @@ public class UIHot : UnityEngine.MonoBehaviour
             ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position = heartPositionY;
             // These Finds only work because the row was already parented and named above. Moving
             // them earlier would return null.
-            UnityEngine.UI.Text textHeartCountAll = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(spriteNameArray[index])) + System.Convert.ToString("/textHeartCount")).GetComponent(typeof(UnityEngine.UI.Text)));
-            UnityEngine.UI.Text txtTitle = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(spriteNameArray[index])) + System.Convert.ToString("/txtTitle")).GetComponent("Text"));
-            UnityEngine.UI.Text txtDesigner = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(spriteNameArray[index])) + System.Convert.ToString("/txtDesigner")).GetComponent("Text"));
-            UnityEngine.UI.Text textHeartCount = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(spriteNameArray[index])) + System.Convert.ToString("/textHeartCount")).GetComponent("Text"));
+            UnityEngine.UI.Text textHeartCountAll = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + spriteNameArray[index] + "/textHeartCount").GetComponent(typeof(UnityEngine.UI.Text)));
+            UnityEngine.UI.Text txtTitle = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + spriteNameArray[index] + "/txtTitle").GetComponent("Text"));
+            UnityEngine.UI.Text txtDesigner = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + spriteNameArray[index] + "/txtDesigner").GetComponent("Text"));
+            UnityEngine.UI.Text textHeartCount = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + spriteNameArray[index] + "/textHeartCount").GetComponent("Text"));
             // The child name includes "(Clone)", so the row prefab must itself contain an
             // instantiated rankTotalHeart child under that exact name.
-            UnityEngine.UI.Text txtRankTotalHeart = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(spriteNameArray[index])) + System.Convert.ToString("/rankTotalHeart(Clone)/txtRankTotalHeart")).GetComponent("Text"));
-            textHeartCount.text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemHeartArray[index]);
+            UnityEngine.UI.Text txtRankTotalHeart = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + spriteNameArray[index] + "/rankTotalHeart(Clone)/txtRankTotalHeart").GetComponent("Text"));
+            textHeartCount.text = string.Empty + itemHeartArray[index];
             // For example, title "Cat" by designer "Ann" shows as "Cat ( by Ann )".
-            txtTitle.text = System.Convert.ToString(System.Convert.ToString(System.Convert.ToString(System.Convert.ToString(string.Empty) + System.Convert.ToString(itemTitleArray[index])) + System.Convert.ToString(" ( by ")) + System.Convert.ToString(itemDesignerArray[index])) + System.Convert.ToString(" )");
+            txtTitle.text = string.Empty + itemTitleArray[index] + " ( by " + itemDesignerArray[index] + " )";
             // The designer text field shows the URL, not the designer name. The designer already
             // appears in the title line.
-            txtDesigner.text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemURLArray[index]);
-            txtRankTotalHeart.text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemHeartArray[index]);
-            itemViewDetails = UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/") + System.Convert.ToString(item.name)) + System.Convert.ToString("/btnViewDetails"));
+            txtDesigner.text = string.Empty + itemURLArray[index];
+            txtRankTotalHeart.text = string.Empty + itemHeartArray[index];
+            itemViewDetails = UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/" + item.name + "/btnViewDetails");
             // The view button is renamed to "view" plus the sprite name before it is copied, so
             // the copy inherits the same name. The original is then hidden, leaving only the copy
             // active.
-            itemViewDetails.name = System.Convert.ToString("view") + System.Convert.ToString(spriteNameArray[index]);
+            itemViewDetails.name = "view" + spriteNameArray[index];
             UnityEngine.UI.Image viewDetailsImage = ((UnityEngine.UI.Image) itemViewDetails.GetComponent("Image"));
             // The blank sprite is assigned before copying, so the clone carries it too.
             viewDetailsImage.sprite = this.blankSprite;
             UnityEngine.GameObject viewDetailsCopy = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(itemViewDetails, itemViewDetails.transform.position, UnityEngine.Quaternion.identity);
             viewDetailsCopy.transform.SetParent(((UnityEngine.RectTransform) item.GetComponent("RectTransform")));
-            viewDetailsCopy.name = System.Convert.ToString("view") + System.Convert.ToString(spriteNameArray[index]);
+            viewDetailsCopy.name = "view" + spriteNameArray[index];
             itemViewDetails.SetActive(false);
             // These two Finds use the original child names. They must run before anything else
             // renames children with those names in this row.
-            UnityEngine.GameObject heartViewDetails = UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/") + System.Convert.ToString(item.name)) + System.Convert.ToString("/btnHeartViewDetails"));
-            heartViewDetails.name = System.Convert.ToString("view") + System.Convert.ToString(spriteNameArray[index]);
-            UnityEngine.GameObject screenshotButton = UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/") + System.Convert.ToString(item.name)) + System.Convert.ToString("/btnScreenshot"));
-            screenshotButton.name = System.Convert.ToString("view") + System.Convert.ToString(spriteNameArray[index]);
+            UnityEngine.GameObject heartViewDetails = UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/" + item.name + "/btnHeartViewDetails");
+            heartViewDetails.name = "view" + spriteNameArray[index];
+            UnityEngine.GameObject screenshotButton = UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/" + item.name + "/btnScreenshot");
+            screenshotButton.name = "view" + spriteNameArray[index];
             // Each sprite name must appear in the XML sprite-name list. If it does not, IndexOf
             // yields -1 and the indexer is given -1. The sprite name must also parse as an
             // integer, because it is the id used in badge paths.
-            this.SetMyHeartCount(textHeartCountAll, UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])), UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(System.Convert.ToString(string.Empty) + System.Convert.ToString(spriteNameArray[index]))));
+            this.SetMyHeartCount(textHeartCountAll, UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])), UnityScript.Lang.UnityBuiltins.parseInt(string.Empty + spriteNameArray[index]));
             // The row's index, not its id, sets its vertical position.
             this.InitChildItemPosition(item, index);
         }
@@ -374,7 +374,7 @@ public class UIHot : UnityEngine.MonoBehaviour
     /// The text always comes from variables.MyTotalHeartCount(). The countValue argument does not
     /// affect the shown number.
     /// </summary>
-    public virtual void SetUserTotalHeartCount(int countValue) => this.textTotalHeartCount.text = System.Convert.ToString(" /") + System.Convert.ToString(this.variables.MyTotalHeartCount());
+    public virtual void SetUserTotalHeartCount(int countValue) => this.textTotalHeartCount.text = " /" + this.variables.MyTotalHeartCount();
     
     /// <summary>
     /// "leftHeart" refreshes the remaining-heart counter and its position. "heartCount" refreshes
@@ -430,7 +430,7 @@ public class UIHot : UnityEngine.MonoBehaviour
             UnityEngine.UI.Text textHeartCountAll;
             // idValue is an item id equal to a sprite name. The row must already exist from
             // InitItems, or Find returns null.
-            textHeartCountAll = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(idValue)) + System.Convert.ToString("/textHeartCount")).GetComponent(typeof(UnityEngine.UI.Text)));
+            textHeartCountAll = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + idValue + "/textHeartCount").GetComponent(typeof(UnityEngine.UI.Text)));
             // Only the row whose sprite name parses to idValue is updated. The break after each
             // case stops the scan at that match.
             for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1)
@@ -509,8 +509,8 @@ public class UIHot : UnityEngine.MonoBehaviour
         string url;
         url = null;
         for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1)
-            if (this.detailItemId == UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(string.Empty) + System.Convert.ToString(spriteNameArray[index]))) {
-                url = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemURLArray[index]);
+            if (this.detailItemId == UnityScript.Lang.UnityBuiltins.parseInt(string.Empty + spriteNameArray[index])) {
+                url = string.Empty + itemURLArray[index];
                 break;
             }
         UnityEngine.Application.OpenURL(url);
@@ -577,10 +577,10 @@ public class UIHot : UnityEngine.MonoBehaviour
         // Only the first item whose sprite name parses to idValue is shown, and the break then
         // ends the coroutine. With no match the window opens with its previous contents.
         for (int i = (int) 0; i <= spriteNameArray.length - 1; i += 1)
-            if (idValue == UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(string.Empty) + System.Convert.ToString(spriteNameArray[i]))) {
-                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("txtTitle")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemTitleArray[i]);
-                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("txtDesigner")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemDesignerArray[i]);
-                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("txtURL")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(string.Empty) + System.Convert.ToString(itemURLArray[i]);
+            if (idValue == UnityScript.Lang.UnityBuiltins.parseInt(string.Empty + spriteNameArray[i])) {
+                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtTitle").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemTitleArray[i];
+                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtDesigner").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemDesignerArray[i];
+                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtURL").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemURLArray[i];
                 UnityEngine.Sprite loadedSprite;
                 loadedSprite = ((UnityEngine.Sprite) null);
                 // Resource names are zero-padded to three digits. For example, id 7 loads "007",
@@ -588,13 +588,13 @@ public class UIHot : UnityEngine.MonoBehaviour
                 // name while the range test uses idValue, so the two must be the same number. A
                 // negative id falls into this first branch.
                 if ((int) idValue <= (int) 9) {
-                    loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load(System.Convert.ToString("00") + System.Convert.ToString(spriteNameArray[i]), typeof(UnityEngine.Sprite));
+                    loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load("00" + spriteNameArray[i], typeof(UnityEngine.Sprite));
                     // Yielding the loaded sprite only waits one frame. Resources.Load has already
                     // finished synchronously.
                     yield return loadedSprite;
                 }
                 else if (idValue >= (int) 10 && idValue <= (int) 99) {
-                    loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load(System.Convert.ToString("0") + System.Convert.ToString(spriteNameArray[i]), typeof(UnityEngine.Sprite));
+                    loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load("0" + spriteNameArray[i], typeof(UnityEngine.Sprite));
                     yield return loadedSprite;
                 }
                 else if (idValue >= (int) 100) {
@@ -604,22 +604,22 @@ public class UIHot : UnityEngine.MonoBehaviour
                     loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load((string) spriteName, typeof(UnityEngine.Sprite));
                     yield return loadedSprite;
                 }
-                ((UnityEngine.UI.Image) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("screenShot")).GetComponent(typeof(UnityEngine.UI.Image))).overrideSprite = loadedSprite;
+                ((UnityEngine.UI.Image) UnityEngine.GameObject.Find(objPath + "screenShot").GetComponent(typeof(UnityEngine.UI.Image))).overrideSprite = loadedSprite;
                 // This fixed scale and y = 0.55 world position are reapplied on every open, so
                 // changes made elsewhere to the screenshot transform do not persist.
-                UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("screenShot")).transform.localScale = new UnityEngine.Vector3(((float) 245), ((float) 210), ((float) 1));
+                UnityEngine.GameObject.Find(objPath + "screenShot").transform.localScale = new UnityEngine.Vector3(((float) 245), ((float) 210), ((float) 1));
                 float shotPositionY;
                 shotPositionY = (float) 0.55;
-                UnityEngine.Vector3 shotPosition = UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("screenShot")).transform.position;
+                UnityEngine.Vector3 shotPosition = UnityEngine.GameObject.Find(objPath + "screenShot").transform.position;
                 shotPosition.y = ((float) shotPositionY);
-                UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("screenShot")).transform.position = shotPosition;
-                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("textHeartCount")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
-                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("txtRankHeartCount")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(itemHeartArray[i]);
+                UnityEngine.GameObject.Find(objPath + "screenShot").transform.position = shotPosition;
+                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
+                ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtRankHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(itemHeartArray[i]);
                 // Same rule as SetMyHeartCount. The number is blank at 0 or 1; gray below 1; red
                 // at 1 and above. Both the detail badge and the list-row badge for idValue are
                 // updated.
                 if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= (int) 1) {
-                    ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("textHeartCount")).GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty;
+                    ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty;
                     if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= (int) 0) {
                         this.SetBadgeOff();
                         this.SetSmallBadgeOff(idValue);
@@ -632,7 +632,7 @@ public class UIHot : UnityEngine.MonoBehaviour
                     }
                 }
                 else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) >= (int) 2) {
-                    ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(System.Convert.ToString(objPath) + System.Convert.ToString("textHeartCount")).GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
+                    ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
                     this.SetBadgeOn();
                     this.SetSmallBadgeOn(idValue);
                 }
@@ -675,7 +675,7 @@ public class UIHot : UnityEngine.MonoBehaviour
     public virtual void SetSmallBadgeOn(int idValue)
     {
         UnityEngine.GameObject badge;
-        badge = UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(idValue)) + System.Convert.ToString("/panelHeartCountActiveHeart"));
+        badge = UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + idValue + "/panelHeartCountActiveHeart");
         UnityEngine.UI.Image badgeImage;
         badgeImage = null;
         badgeImage = ((UnityEngine.UI.Image) badge.GetComponent("Image"));
@@ -685,7 +685,7 @@ public class UIHot : UnityEngine.MonoBehaviour
     public virtual void SetSmallBadgeOff(int idValue)
     {
         UnityEngine.GameObject badge;
-        badge = UnityEngine.GameObject.Find(System.Convert.ToString(System.Convert.ToString("Canvas/windowHot/hotItemsPanel/item") + System.Convert.ToString(idValue)) + System.Convert.ToString("/panelHeartCountActiveHeart"));
+        badge = UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + idValue + "/panelHeartCountActiveHeart");
         UnityEngine.UI.Image badgeImage;
         badgeImage = null;
         badgeImage = ((UnityEngine.UI.Image) badge.GetComponent("Image"));
@@ -701,7 +701,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         this.countMode = "add";
         this.userData.SetStarDataChangeTrue();
         this.userData.AddStar(this.detailItemId);
-        UnityEngine.MonoBehaviour.print(System.Convert.ToString("================ detailItemid : ") + System.Convert.ToString(this.detailItemId));
+        UnityEngine.MonoBehaviour.print("================ detailItemid : " + this.detailItemId);
     }
     
     /// <summary>
@@ -761,7 +761,7 @@ public class UIHot : UnityEngine.MonoBehaviour
     
     public virtual void BtnRank()
     {
-        UnityEngine.MonoBehaviour.print(System.Convert.ToString(System.Convert.ToString("########  frameCount : ")) + System.Convert.ToString(UnityEngine.Time.realtimeSinceStartup));
+        UnityEngine.MonoBehaviour.print("########  frameCount : " + UnityEngine.Time.realtimeSinceStartup);
         if (this.isMenuCanTouch) {
             this.transition.SetVisible(true);
             UnityEngine.Application.LoadLevel("ingameRank");
@@ -808,7 +808,7 @@ public class UIHot : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void GetRewarded()
     {
-        this.textTotalHeartCount.text = System.Convert.ToString(" /") + System.Convert.ToString(this.variables.MyTotalHeartCount());
+        this.textTotalHeartCount.text = " /" + this.variables.MyTotalHeartCount();
         this.textLeftHeartCount.text = this.variables.MyLeftHeartCount().ToString();
     }
     
