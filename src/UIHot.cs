@@ -116,11 +116,11 @@ public class UIHot : UnityEngine.MonoBehaviour
     {
         // Both popup prefabs are instantiated at the origin and then reparented under the object
         // tagged "canvas".
-        UnityEngine.GameObject popup = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.pop2, new UnityEngine.Vector3(((float) 0), ((float) 0), ((float) 0)), UnityEngine.Quaternion.identity));
+        UnityEngine.GameObject popup = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.pop2, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity));
         popup.transform.SetParent(((UnityEngine.RectTransform) UnityEngine.GameObject.FindWithTag("canvas").GetComponent("RectTransform")));
         // The scale is set after SetParent on purpose. SetParent keeps the world transform and
         // recomputes local scale against the canvas, so this line must stay after the parenting.
-        popup.transform.localScale = new UnityEngine.Vector3(((float) 13.8), ((float) 22.9), ((float) 1));
+        popup.transform.localScale = new UnityEngine.Vector3(13.8f, 22.9f, 1);
         // The name is part of the lookup path on the next line. Without it Find would look for the
         // default "(Clone)" name and miss.
         popup.name = "popup2";
@@ -214,37 +214,32 @@ public class UIHot : UnityEngine.MonoBehaviour
         string[] xmlSpriteNameString;
         // This plain string array exists only for Array.IndexOf. The position of a sprite name in
         // it is the index into myUsedHeartValueArray.
-        xmlSpriteNameString = ((string[]) ((object) xmlSpriteNameArray.ToBuiltin(typeof(string))));
+        xmlSpriteNameString = ((string[]) xmlSpriteNameArray.ToBuiltin(typeof(string)));
         UnityScript.Lang.Array myUsedHeartValueArray;
         myUsedHeartValueArray = this.variables.MyUsedHeartValueArray();
         UnityEngine.GameObject item;
-        item = ((UnityEngine.GameObject) null);
         UnityEngine.GameObject itemHeart;
-        itemHeart = ((UnityEngine.GameObject) null);
         UnityEngine.GameObject itemViewDetails;
-        itemViewDetails = ((UnityEngine.GameObject) null);
         UnityEngine.Debug.Log("item title array : " + itemTitleArray);
         // With an empty sprite-name column the loop body never runs. The panel then gets height 0
         // and the scroll setup still runs.
-        for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1) {
-            item = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.item, new UnityEngine.Vector3(((float) 0), ((float) 0), ((float) 0)), UnityEngine.Quaternion.identity);
+        for (int index = 0; index <= spriteNameArray.length - 1; index += 1) {
+            item = (UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.item, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity);
             // Rows must be parented under the object tagged "itemsPanel", and that object must sit
             // at Canvas/windowHot/hotItemsPanel. Every path-based Find below depends on it.
             item.transform.SetParent(((UnityEngine.RectTransform) UnityEngine.GameObject.FindWithTag("itemsPanel").GetComponent("RectTransform")));
             // The row name "item" plus the sprite name is how every later lookup finds this row.
             // Sprite names must be unique, or Find returns the first row with that name.
             item.name = "item" + spriteNameArray[index];
-            itemHeart = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.totalHeart, new UnityEngine.Vector3(((float) 0), ((float) 0), ((float) 0)), UnityEngine.Quaternion.identity));
+            itemHeart = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.totalHeart, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity));
             itemHeart.transform.SetParent(((UnityEngine.RectTransform) item.GetComponent("RectTransform")));
             UnityEngine.Vector3 heartPositionX = ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position;
             // Setting world x = 355 and y = -392 places the heart relative to the canvas, not
             // relative to the row.
-            int heartX = (int) 355;
-            heartPositionX.x = ((float) heartX);
+            heartPositionX.x = 355;
             ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position = heartPositionX;
             UnityEngine.Vector3 heartPositionY = ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position;
-            int heartY = (int) -392;
-            heartPositionY.y = ((float) heartY);
+            heartPositionY.y = -392;
             ((UnityEngine.RectTransform) itemHeart.GetComponent(typeof(UnityEngine.RectTransform))).position = heartPositionY;
             // These Finds only work because the row was already parented and named above. Moving
             // them earlier would return null.
@@ -292,7 +287,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         // The header is repositioned first. The scroll range is then sized to the row count before
         // the scroll controller initialises, and only then does the fade in reveal the list.
         this.ResetUIPosition();
-        this.SetUIText("heartCountAll", (int) 1);
+        this.SetUIText("heartCountAll", 1);
         this.ItemsPanelSize();
         this.scrollController.SetScrollNormalize();
         this.scrollController.InitScrollController();
@@ -307,13 +302,13 @@ public class UIHot : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void SetMyHeartCount(UnityEngine.UI.Text textHeartCountAll, int heartValue, int spriteName)
     {
-        if (heartValue <= (int) 1) {
+        if (heartValue <= 1) {
             textHeartCountAll.text = string.Empty;
-            if (heartValue <= (int) 0) {
+            if (heartValue <= 0) {
                 this.SetSmallBadgeOff(spriteName);
                 this.SetBadgeOff();
             }
-            else if ((int) heartValue == (int) 1) {
+            else if (heartValue == 1) {
                 this.SetSmallBadgeOn(spriteName);
                 this.SetBadgeOn();
             }
@@ -335,11 +330,11 @@ public class UIHot : UnityEngine.MonoBehaviour
         item = ((UnityEngine.RectTransform) obj.GetComponent("RectTransform"));
         // Scale is reset to 1 because parenting under the scaled panel changes the local scale of
         // the instance.
-        item.localScale = new UnityEngine.Vector3(((float) 1), ((float) 1), ((float) 1));
+        item.localScale = new UnityEngine.Vector3(1, 1, 1);
         float objectPosition;
         objectPosition = objCount * -0.69f + 0.8f;
         UnityEngine.Vector3 itemPosition = item.position;
-        itemPosition.y = ((float) objectPosition);
+        itemPosition.y = objectPosition;
         item.position = itemPosition;
     }
     
@@ -351,9 +346,9 @@ public class UIHot : UnityEngine.MonoBehaviour
     {
         // Opens the ad-offer popup and sets isPop. The back key then closes this popup before
         // leaving the scene.
-        UnityEngine.GameObject popup = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.pop, new UnityEngine.Vector3(((float) 0), ((float) 0), ((float) 0)), UnityEngine.Quaternion.identity));
+        UnityEngine.GameObject popup = ((UnityEngine.GameObject) UnityEngine.Object.Instantiate(this.pop, new UnityEngine.Vector3(0, 0, 0), UnityEngine.Quaternion.identity));
         popup.transform.SetParent(((UnityEngine.RectTransform) UnityEngine.GameObject.FindWithTag("canvas").GetComponent("RectTransform")));
-        popup.transform.localScale = new UnityEngine.Vector3(((float) 13.8), ((float) 22.9), ((float) 1));
+        popup.transform.localScale = new UnityEngine.Vector3(13.8f, 22.9f, 1);
         popup.name = "popup";
         this.isPop = true;
         ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/popup/noticeMessage").GetComponent(typeof(UnityEngine.UI.Text))).text = this.UITextLanguage.GetUIText("alertOpenAds");
@@ -416,7 +411,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         itemHeartArray = ((UnityScript.Lang.Array) heartData);
         UnityScript.Lang.Array xmlSpriteNameArray = this.variables.XmlSpriteNameArray();
         string[] xmlSpriteNameString;
-        xmlSpriteNameString = ((string[]) ((object) xmlSpriteNameArray.ToBuiltin(typeof(string))));
+        xmlSpriteNameString = ((string[]) xmlSpriteNameArray.ToBuiltin(typeof(string)));
         UnityScript.Lang.Array myUsedHeartValueArray;
         myUsedHeartValueArray = this.variables.MyUsedHeartValueArray();
         string textMode = mode;
@@ -433,20 +428,20 @@ public class UIHot : UnityEngine.MonoBehaviour
             textHeartCountAll = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowHot/hotItemsPanel/item" + idValue + "/textHeartCount").GetComponent(typeof(UnityEngine.UI.Text)));
             // Only the row whose sprite name parses to idValue is updated. The break after each
             // case stops the scan at that match.
-            for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1)
+            for (int index = 0; index <= spriteNameArray.length - 1; index += 1)
                 if (idValue == UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(spriteNameArray[index])))
-                    if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) <= (int) 1) {
+                    if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) <= 1) {
                         textHeartCountAll.text = string.Empty;
-                        if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) <= (int) 0) {
+                        if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) <= 0) {
                             this.SetSmallBadgeOff(UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(spriteNameArray[index])));
                             break;
                         }
-                        else if ((int) UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) == (int) 1) {
+                        else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) == 1) {
                             this.SetSmallBadgeOn(UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(spriteNameArray[index])));
                             break;
                         }
                     }
-                    else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) >= (int) 2) {
+                    else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))])) >= 2) {
                         // For two or more hearts only the number is set here. The small badge
                         // keeps whatever colour it already had.
                         textHeartCountAll.text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[index]))]);
@@ -458,14 +453,14 @@ public class UIHot : UnityEngine.MonoBehaviour
             myItemHeartValueText = ((UnityEngine.UI.Text) UnityEngine.GameObject.Find("Canvas/windowDetail/item/textHeartCount").GetComponent(typeof(UnityEngine.UI.Text)));
             // idValue must appear in the XML sprite-name list as its decimal string, or IndexOf
             // gives -1.
-            if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) <= (int) 1) {
+            if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) <= 1) {
                 myItemHeartValueText.text = string.Empty;
-                if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) <= (int) 0)
+                if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) <= 0)
                     this.SetBadgeOff();
-                else if ((int) UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) == (int) 1)
+                else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) == 1)
                     this.SetBadgeOn();
             }
-            else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) >= (int) 2)
+            else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))])) >= 2)
                 myItemHeartValueText.text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(idValue))]);
         }
     }
@@ -480,13 +475,12 @@ public class UIHot : UnityEngine.MonoBehaviour
         UnityEngine.RectTransform itemPanelRect;
         itemPanelRect = null;
         int itemHeight;
-        itemHeight = (int) 0;
         UnityScript.Lang.Array spriteNameArray = this.variables.SpriteNameArray();
         UnityEngine.GameObject itemPanel;
         itemPanel = UnityEngine.GameObject.FindWithTag("itemsPanel");
         itemPanelRect = ((UnityEngine.RectTransform) itemPanel.GetComponent("RectTransform"));
-        itemHeight = (int) 475;
-        itemPanelRect.sizeDelta = new UnityEngine.Vector2(((float) 720), ((float) ((int) ((int) itemHeight * (int) spriteNameArray.length))));
+        itemHeight = 475;
+        itemPanelRect.sizeDelta = new UnityEngine.Vector2(720, itemHeight * spriteNameArray.length);
     }
     
     /// <summary>
@@ -508,7 +502,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         spriteNameArray = ((UnityScript.Lang.Array) spriteNameData);
         string url;
         url = null;
-        for (int index = (int) 0; index <= spriteNameArray.length - 1; index += 1)
+        for (int index = 0; index <= spriteNameArray.length - 1; index += 1)
             if (this.detailItemId == UnityScript.Lang.UnityBuiltins.parseInt(string.Empty + spriteNameArray[index])) {
                 url = string.Empty + itemURLArray[index];
                 break;
@@ -569,35 +563,35 @@ public class UIHot : UnityEngine.MonoBehaviour
         itemHeartArray = ((UnityScript.Lang.Array) heartData);
         UnityScript.Lang.Array xmlSpriteNameArray = this.variables.XmlSpriteNameArray();
         string[] xmlSpriteNameString;
-        xmlSpriteNameString = ((string[]) ((object) xmlSpriteNameArray.ToBuiltin(typeof(string))));
+        xmlSpriteNameString = ((string[]) xmlSpriteNameArray.ToBuiltin(typeof(string)));
         UnityScript.Lang.Array myUsedHeartValueArray;
         myUsedHeartValueArray = this.variables.MyUsedHeartValueArray();
         string objPath;
         objPath = "Canvas/windowDetail/item/";
         // Only the first item whose sprite name parses to idValue is shown, and the break then
         // ends the coroutine. With no match the window opens with its previous contents.
-        for (int i = (int) 0; i <= spriteNameArray.length - 1; i += 1)
+        for (int i = 0; i <= spriteNameArray.length - 1; i += 1)
             if (idValue == UnityScript.Lang.UnityBuiltins.parseInt(string.Empty + spriteNameArray[i])) {
                 ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtTitle").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemTitleArray[i];
                 ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtDesigner").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemDesignerArray[i];
                 ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtURL").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty + itemURLArray[i];
                 UnityEngine.Sprite loadedSprite;
-                loadedSprite = ((UnityEngine.Sprite) null);
+                loadedSprite = null;
                 // Resource names are zero-padded to three digits. For example, id 7 loads "007",
                 // id 42 loads "042", and id 123 loads "123". The padding is applied to the sprite
                 // name while the range test uses idValue, so the two must be the same number. A
                 // negative id falls into this first branch.
-                if ((int) idValue <= (int) 9) {
+                if (idValue <= 9) {
                     loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load("00" + spriteNameArray[i], typeof(UnityEngine.Sprite));
                     // Yielding the loaded sprite only waits one frame. Resources.Load has already
                     // finished synchronously.
                     yield return loadedSprite;
                 }
-                else if (idValue >= (int) 10 && idValue <= (int) 99) {
+                else if (idValue >= 10 && idValue <= 99) {
                     loadedSprite = (UnityEngine.Sprite) UnityEngine.Resources.Load("0" + spriteNameArray[i], typeof(UnityEngine.Sprite));
                     yield return loadedSprite;
                 }
-                else if (idValue >= (int) 100) {
+                else if (idValue >= 100) {
                     object spriteName = spriteNameArray[i];
                     if (!(spriteName is string))
                         spriteName = Boo.Lang.Runtime.RuntimeServices.Coerce(spriteName, typeof(string));
@@ -607,31 +601,29 @@ public class UIHot : UnityEngine.MonoBehaviour
                 ((UnityEngine.UI.Image) UnityEngine.GameObject.Find(objPath + "screenShot").GetComponent(typeof(UnityEngine.UI.Image))).overrideSprite = loadedSprite;
                 // This fixed scale and y = 0.55 world position are reapplied on every open, so
                 // changes made elsewhere to the screenshot transform do not persist.
-                UnityEngine.GameObject.Find(objPath + "screenShot").transform.localScale = new UnityEngine.Vector3(((float) 245), ((float) 210), ((float) 1));
-                float shotPositionY;
-                shotPositionY = (float) 0.55;
+                UnityEngine.GameObject.Find(objPath + "screenShot").transform.localScale = new UnityEngine.Vector3(245, 210, 1);
                 UnityEngine.Vector3 shotPosition = UnityEngine.GameObject.Find(objPath + "screenShot").transform.position;
-                shotPosition.y = ((float) shotPositionY);
+                shotPosition.y = 0.55f;
                 UnityEngine.GameObject.Find(objPath + "screenShot").transform.position = shotPosition;
                 ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
                 ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "txtRankHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(itemHeartArray[i]);
                 // Same rule as SetMyHeartCount. The number is blank at 0 or 1; gray below 1; red
                 // at 1 and above. Both the detail badge and the list-row badge for idValue are
                 // updated.
-                if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= (int) 1) {
+                if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= 1) {
                     ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = string.Empty;
-                    if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= (int) 0) {
+                    if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) <= 0) {
                         this.SetBadgeOff();
                         this.SetSmallBadgeOff(idValue);
                     }
                     else {
-                        if ((int) UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) == (int) 1) {
+                        if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) == 1) {
                             this.SetBadgeOn();
                             this.SetSmallBadgeOn(idValue);
                         }
                     }
                 }
-                else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) >= (int) 2) {
+                else if (UnityScript.Lang.UnityBuiltins.parseInt(System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))])) >= 2) {
                     ((UnityEngine.UI.Text) UnityEngine.GameObject.Find(objPath + "textHeartCount").GetComponent(typeof(UnityEngine.UI.Text))).text = System.Convert.ToString(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString,System.Convert.ToString(spriteNameArray[i]))]);
                     this.SetBadgeOn();
                     this.SetSmallBadgeOn(idValue);
@@ -729,7 +721,7 @@ public class UIHot : UnityEngine.MonoBehaviour
         this.countMode = "none";
         // 1000 is written as the current id after closing. Later star or visit presses then refer
         // to id 1000 instead of the closed item.
-        this.detailItemId = (int) 1000;
+        this.detailItemId = 1000;
         this.windowDetail.SetActive(false);
         this.isShowWindow = false;
     }
@@ -821,25 +813,19 @@ public class UIHot : UnityEngine.MonoBehaviour
     {
         UnityEngine.GameObject myTotalHeartCount;
         myTotalHeartCount = UnityEngine.GameObject.FindWithTag("myTotalHeartCount");
-        if (this.variables.MyLeftHeartCount() >= (int) 100) {
-            float posX;
-            posX = ((float) -0.21);
+        if (this.variables.MyLeftHeartCount() >= 100) {
             UnityEngine.Vector3 position = myTotalHeartCount.transform.position;
-            position.x = ((float) posX);
+            position.x = -0.21f;
             myTotalHeartCount.transform.position = position;
         }
-        else if (this.variables.MyLeftHeartCount() >= (int) 10) {
-            float posX;
-            posX = ((float) -0.24);
+        else if (this.variables.MyLeftHeartCount() >= 10) {
             UnityEngine.Vector3 position = myTotalHeartCount.transform.position;
-            position.x = ((float) posX);
+            position.x = -0.24f;
             myTotalHeartCount.transform.position = position;
         }
-        else if (this.variables.MyLeftHeartCount() < (int) 10) {
-            float posX;
-            posX = ((float) -0.28);
+        else if (this.variables.MyLeftHeartCount() < 10) {
             UnityEngine.Vector3 position = myTotalHeartCount.transform.position;
-            position.x = ((float) posX);
+            position.x = -0.28f;
             myTotalHeartCount.transform.position = position;
         }
     }
