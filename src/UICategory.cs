@@ -233,78 +233,78 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void InitItems()
     {
-        var array = variables.ItemMass();
-        var titleObject = array[3];
+        var itemMass = variables.ItemMass();
+        var titleObject = itemMass[3];
         // The Boo runtime turns each slot into an UnityScript Array when it is not one already.
         // The same pattern repeats in every method below.
         if (!(titleObject is Array)) titleObject = RuntimeServices.Coerce(titleObject, typeof(Array));
-        var array2 = (Array)titleObject;
-        var designerObject = array[4];
+        var itemTitleArray = (Array)titleObject;
+        var designerObject = itemMass[4];
         if (!(designerObject is Array)) designerObject = RuntimeServices.Coerce(designerObject, typeof(Array));
-        var array3 = (Array)designerObject;
-        var urlObject = array[5];
+        var itemDesignerArray = (Array)designerObject;
+        var urlObject = itemMass[5];
         if (!(urlObject is Array)) urlObject = RuntimeServices.Coerce(urlObject, typeof(Array));
-        var array4 = (Array)urlObject;
-        var spriteNameObject = array[6];
+        var itemURLArray = (Array)urlObject;
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array5 = (Array)spriteNameObject;
-        Debug.Log(RuntimeServices.op_Addition("///// spriteNameArray : ", array5));
+        var spriteNameArray = (Array)spriteNameObject;
+        Debug.Log(RuntimeServices.op_Addition("///// spriteNameArray : ", spriteNameArray));
         // The heart counts in MyUsedHeartValueArray are indexed by each sprite name's position in
         // XmlSpriteNameArray, not by the row index i. That is why every heart lookup goes through
         // IndexOf.
-        var array6 = variables.XmlSpriteNameArray();
-        var value = array6.ToBuiltin(typeof(string));
-        var strArray = value as string[];
-        var array7 = variables.MyUsedHeartValueArray();
-        for (var i = 0; i <= array5.length - 1; i++)
+        var xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
+        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
+        for (var i = 0; i <= spriteNameArray.length - 1; i++)
         {
             visibleItemCount++;
             // The row's GameObject name is "item" plus its sprite name. Every later Find on a row
             // depends on this name, so it must be set before the lookups below.
             childItem = (GameObject)Instantiate(item, new Vector3(0, 0, 0), Quaternion.identity);
             childItem.transform.SetParent((RectTransform)GameObject.FindWithTag("itemsPanel").GetComponent("RectTransform"));
-            childItem.name = RuntimeServices.op_Addition("item", array5[i]);
+            childItem.name = RuntimeServices.op_Addition("item", spriteNameArray[i]);
             var textHeartCountAll = (Text)GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item",
-                        array5[i]), "/textHeartCount")).GetComponent(typeof(Text));
+                        spriteNameArray[i]), "/textHeartCount")).GetComponent(typeof(Text));
             // Each row's buttons are renamed to a prefix plus the sprite name, presumably so a
             // click handler can read the item id from the name. After renaming, these paths no
             // longer match, so the lookups work only this once, straight after Instantiate.
-            var viewportBox = GameObject.Find(
+            var btnViewDetails = GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/",
                         childItem.name), "/btnViewDetails"));
-            viewportBox.name = RuntimeServices.op_Addition("view", array5[i]);
-            var viewportBox2 = GameObject.Find(
+            btnViewDetails.name = RuntimeServices.op_Addition("view", spriteNameArray[i]);
+            var btnHeartViewDetails = GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/",
                         childItem.name), "/btnHeartViewDetails"));
-            viewportBox2.name = RuntimeServices.op_Addition("view", array5[i]);
-            var viewportBox3 = GameObject.Find(
+            btnHeartViewDetails.name = RuntimeServices.op_Addition("view", spriteNameArray[i]);
+            var btnScreenshot = GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/",
                         childItem.name), "/btnScreenshot"));
-            viewportBox3.name = RuntimeServices.op_Addition("view", array5[i]);
-            var viewportBox4 = GameObject.Find(
+            btnScreenshot.name = RuntimeServices.op_Addition("view", spriteNameArray[i]);
+            var btnAddStar = GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/",
                         childItem.name), "/btnAddStar"));
-            viewportBox4.name = RuntimeServices.op_Addition("star", array5[i]);
-            var viewportBox5 = GameObject.Find(
+            btnAddStar.name = RuntimeServices.op_Addition("star", spriteNameArray[i]);
+            var btnSubstractStar = GameObject.Find(
                 RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/",
                         childItem.name), "/btnSubstractStar"));
-            viewportBox5.name = RuntimeServices.op_Addition("back", array5[i]);
+            btnSubstractStar.name = RuntimeServices.op_Addition("back", spriteNameArray[i]);
             // The row is deactivated only after every child Find in this loop, because
             // GameObject.Find skips inactive objects.
             childItem.SetActive(false);
             // The sprite name, parsed as an int, is used as the row's id. For example, sprite "7"
             // gives id 7 and the path ".../item7".
             SetMyHeartCount(textHeartCountAll,
-                UnityBuiltins.parseInt(array7[System.Array.IndexOf(strArray, array5[i].ToString())]
+                UnityBuiltins.parseInt(myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, spriteNameArray[i].ToString())]
                     .ToString()),
-                UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, array5[i])));
+                UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, spriteNameArray[i])));
             // Position comes from the loop index, so rows are stacked in array order.
             InitChildItemPosition(childItem, i);
         }
@@ -367,14 +367,14 @@ public class UICategory : MonoBehaviour
     {
         scrollController.ScrollRectNormalize();
         int itemSumHeight = default(int);
-        var array = variables.ItemMass();
-        var spriteNameObject = array[6];
+        var itemMass = variables.ItemMass();
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array5 = (Array)spriteNameObject;
-        RectTransform rtBg = null;
-        rtBg = (RectTransform)itemsPanel.GetComponent("RectTransform");
+        var spriteNameArray = (Array)spriteNameObject;
+        RectTransform itemsPanelRect = null;
+        itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
         itemSumHeight = 475;
-        rtBg.sizeDelta = new Vector2(720, itemSumHeight * array5.length);
+        itemsPanelRect.sizeDelta = new Vector2(720, itemSumHeight * spriteNameArray.length);
     }
 
     /// <summary>
@@ -383,12 +383,12 @@ public class UICategory : MonoBehaviour
     public virtual void ResetItemsPanelSize()
     {
         scrollController.ScrollRectNormalize();
-        var array = variables.SpriteNameArray();
-        RectTransform rtBg = null;
+        var spriteNameArray = variables.SpriteNameArray();
+        RectTransform itemsPanelRect = null;
         int itemSumHeight = default(int);
-        rtBg = (RectTransform)itemsPanel.GetComponent("RectTransform");
+        itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
         itemSumHeight = 440;
-        rtBg.sizeDelta = new Vector2(720, itemSumHeight * array.length);
+        itemsPanelRect.sizeDelta = new Vector2(720, itemSumHeight * spriteNameArray.length);
     }
 
     public virtual void SetUIWindowCategory()
@@ -423,23 +423,23 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void SetUIText(string typeValue, int idValue)
     {
-        var array = variables.ItemMass();
-        var titleObject = array[3];
+        var itemMass = variables.ItemMass();
+        var titleObject = itemMass[3];
         if (!(titleObject is Array)) titleObject = RuntimeServices.Coerce(titleObject, typeof(Array));
-        var array3 = (Array)titleObject;
-        var designerObject = array[4];
+        var itemTitleArray = (Array)titleObject;
+        var designerObject = itemMass[4];
         if (!(designerObject is Array)) designerObject = RuntimeServices.Coerce(designerObject, typeof(Array));
-        var array4 = (Array)designerObject;
-        var urlObject = array[5];
+        var itemDesignerArray = (Array)designerObject;
+        var urlObject = itemMass[5];
         if (!(urlObject is Array)) urlObject = RuntimeServices.Coerce(urlObject, typeof(Array));
-        var array5 = (Array)urlObject;
-        var spriteNameObject = array[6];
+        var itemURLArray = (Array)urlObject;
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array6 = (Array)spriteNameObject;
-        var array7 = variables.XmlSpriteNameArray();
-        var value = array7.ToBuiltin(typeof(string));
-        var strArray = value as string[];
-        var array8 = variables.MyUsedHeartValueArray();
+        var spriteNameArray = (Array)spriteNameObject;
+        var xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
+        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         Text textTotalHeartCountHere = null;
         textTotalHeartCountHere = (Text)GameObject.Find("Canvas/UItop/textTotalHeartCount").GetComponent("Text");
         textTotalHeartCountHere.text =
@@ -450,7 +450,7 @@ public class UICategory : MonoBehaviour
         int i;
         Text itemTitle;
         int i2;
-        Text categoryHere;
+        Text txtDesigner;
         int i3;
         Text textHeartCount;
         Text textHeartCountInDetail;
@@ -464,33 +464,33 @@ public class UICategory : MonoBehaviour
         else if (typeValueLocal == "itemTitle")
         {
             i = 0;
-            for (; i <= array6.length - 1; i++)
+            for (; i <= spriteNameArray.length - 1; i++)
             {
                 itemTitle =
                     (Text)GameObject.Find(
                             RuntimeServices.op_Addition(
                                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item",
-                                    array6[i]), "/txtTitle"))
+                                    spriteNameArray[i]), "/txtTitle"))
                         .GetComponent(typeof(Text));
                 itemTitle.text = RuntimeServices.op_Addition(
                     RuntimeServices.op_Addition(
                         RuntimeServices.op_Addition(
-                            RuntimeServices.op_Addition(string.Empty, array3[i]), " ( by "),
-                        array4[i].ToString()), " )");
+                            RuntimeServices.op_Addition(string.Empty, itemTitleArray[i]), " ( by "),
+                        itemDesignerArray[i].ToString()), " )");
             }
         }
         else if (typeValueLocal == "itemCreater")
         {
             i2 = 0;
-            for (; i2 <= array6.length - 1; i2++)
+            for (; i2 <= spriteNameArray.length - 1; i2++)
             {
-                categoryHere =
+                txtDesigner =
                     (Text)GameObject.Find(
                             RuntimeServices.op_Addition(
                                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item",
-                                    array6[i2]), "/txtDesigner"))
+                                    spriteNameArray[i2]), "/txtDesigner"))
                         .GetComponent(typeof(Text));
-                categoryHere.text = RuntimeServices.op_Addition(string.Empty, array5[i2].ToString());
+                txtDesigner.text = RuntimeServices.op_Addition(string.Empty, itemURLArray[i2].ToString());
             }
         }
         else if (typeValueLocal == "heartCount")
@@ -508,30 +508,30 @@ public class UICategory : MonoBehaviour
             // The same threshold rules as SetMyHeartCount apply here, to both the row and the
             // detail window.
             if (UnityBuiltins.parseInt(
-                    array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString()) <= 1)
+                    myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString()) <= 1)
             {
                 textHeartCount.text = string.Empty;
                 textHeartCountInDetail.text = string.Empty;
                 if (UnityBuiltins.parseInt(
-                        array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString()) == 0)
+                        myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString()) == 0)
                 {
                     SetBadgeOff();
                     SetSmallBadgeOff(idValue);
                 }
                 else if (UnityBuiltins.parseInt(
-                             array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString()) == 1)
+                             myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString()) == 1)
                 {
                     SetBadgeOn();
                     SetSmallBadgeOn(idValue);
                 }
             }
             else if (UnityBuiltins.parseInt(
-                         array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString()) >= 2)
+                         myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString()) >= 2)
             {
                 textHeartCount.text =
-                    array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString();
+                    myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString();
                 textHeartCountInDetail.text =
-                    array8[System.Array.IndexOf(strArray, idValue.ToString())].ToString();
+                    myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, idValue.ToString())].ToString();
             }
         }
     }
@@ -545,10 +545,10 @@ public class UICategory : MonoBehaviour
         var isTrue = true;
         if (isShowWindow == isTrue)
         {
-            var viewportBox = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image img = null;
-            img = (Image)viewportBox.GetComponent("Image");
-            img.sprite = badgeHeartRed;
+            var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
+            Image badgeImage = null;
+            badgeImage = (Image)badge.GetComponent("Image");
+            badgeImage.sprite = badgeHeartRed;
         }
     }
 
@@ -557,10 +557,10 @@ public class UICategory : MonoBehaviour
         var isTrue = true;
         if (isShowWindow == isTrue)
         {
-            var viewportBox = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image img = null;
-            img = (Image)viewportBox.GetComponent("Image");
-            img.sprite = badgeHeartGray;
+            var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
+            Image badgeImage = null;
+            badgeImage = (Image)badge.GetComponent("Image");
+            badgeImage.sprite = badgeHeartGray;
         }
     }
 
@@ -569,62 +569,62 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void SetSmallBadgeOn(int idValue)
     {
-        var viewportBox = GameObject.Find(
+        var badge = GameObject.Find(
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue),
                 "/panelHeartCountActiveHeart"));
-        Image img = null;
-        img = (Image)viewportBox.GetComponent("Image");
-        img.sprite = badgeSmallHeartRed;
+        Image badgeImage = null;
+        badgeImage = (Image)badge.GetComponent("Image");
+        badgeImage.sprite = badgeSmallHeartRed;
     }
 
     public virtual void SetSmallBadgeOff(int idValue)
     {
-        var viewportBox = GameObject.Find(
+        var badge = GameObject.Find(
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue),
                 "/panelHeartCountActiveHeart"));
-        Image img = null;
-        img = (Image)viewportBox.GetComponent("Image");
-        img.sprite = badgeSmallHeartGray;
+        Image badgeImage = null;
+        badgeImage = (Image)badge.GetComponent("Image");
+        badgeImage.sprite = badgeSmallHeartGray;
     }
 
     public virtual void InitChildItemContents()
     {
-        var array = variables.ItemMass();
-        var titleObject = array[3];
+        var itemMass = variables.ItemMass();
+        var titleObject = itemMass[3];
         if (!(titleObject is Array)) titleObject = RuntimeServices.Coerce(titleObject, typeof(Array));
-        var array3 = (Array)titleObject;
-        var designerObject = array[4];
+        var itemTitleArray = (Array)titleObject;
+        var designerObject = itemMass[4];
         if (!(designerObject is Array)) designerObject = RuntimeServices.Coerce(designerObject, typeof(Array));
-        var array4 = (Array)designerObject;
-        var urlObject = array[5];
+        var itemDesignerArray = (Array)designerObject;
+        var urlObject = itemMass[5];
         if (!(urlObject is Array)) urlObject = RuntimeServices.Coerce(urlObject, typeof(Array));
-        var array5 = (Array)urlObject;
-        var spriteNameObject = array[6];
+        var itemURLArray = (Array)urlObject;
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array6 = (Array)spriteNameObject;
-        var array7 = variables.XmlSpriteNameArray();
-        var array8 = variables.MyUsedHeartValueArray();
-        for (var i = 0; i <= array6.length - 1; i++)
+        var spriteNameArray = (Array)spriteNameObject;
+        var xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
+        for (var i = 0; i <= spriteNameArray.length - 1; i++)
         {
             var itemTitle =
                 (Text)GameObject.Find(
                         RuntimeServices.op_Addition(
-                            RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", array6[i]),
+                            RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", spriteNameArray[i]),
                             "/txtTitle"))
                     .GetComponent("Text");
             itemTitle.text = RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition(
-                    RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, array3[i]), " ( by "),
-                    array4[i].ToString()), " )");
-            var categoryHere =
+                    RuntimeServices.op_Addition(RuntimeServices.op_Addition(string.Empty, itemTitleArray[i]), " ( by "),
+                    itemDesignerArray[i].ToString()), " )");
+            var txtDesigner =
                 (Text)GameObject.Find(
                         RuntimeServices.op_Addition(
-                            RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", array6[i]),
+                            RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", spriteNameArray[i]),
                             "/txtDesigner"))
                     .GetComponent("Text");
-            categoryHere.text = RuntimeServices.op_Addition(string.Empty, array5[i].ToString());
+            txtDesigner.text = RuntimeServices.op_Addition(string.Empty, itemURLArray[i].ToString());
         }
 
         UIBtns.SetIsMenuLockFalse();
@@ -636,15 +636,15 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void InitChildItemPosition(GameObject obj, int objCount)
     {
-        var rtABox = (RectTransform)obj.GetComponent("RectTransform");
-        rtABox.transform.localScale = new Vector3(1, 1, 1);
+        var itemRect = (RectTransform)obj.GetComponent("RectTransform");
+        itemRect.transform.localScale = new Vector3(1, 1, 1);
         // The 0.69 spacing is in world units, while the panel height uses 475 per item in
         // RectTransform units. The two must stay in step if either one changes.
         var ypos = objCount * -0.69f + 0.8f;
-        var pos = rtABox.transform.position;
+        var pos = itemRect.transform.position;
         var temp = ypos;
         pos.y = temp;
-        rtABox.transform.position = pos;
+        itemRect.transform.position = pos;
     }
 
     public virtual string GetTxtTopTitle() => textTitle.text;
@@ -670,43 +670,43 @@ public class UICategory : MonoBehaviour
     {
         windowDetail.SetActive(true);
         isShowWindow = true;
-        var array = variables.ItemMass();
-        var itemIdObject = array[0];
+        var itemMass = variables.ItemMass();
+        var itemIdObject = itemMass[0];
         if (!(itemIdObject is Array)) itemIdObject = RuntimeServices.Coerce(itemIdObject, typeof(Array));
-        var array2 = (Array)itemIdObject;
-        var titleObject = array[3];
+        var itemIdArray = (Array)itemIdObject;
+        var titleObject = itemMass[3];
         if (!(titleObject is Array)) titleObject = RuntimeServices.Coerce(titleObject, typeof(Array));
-        var array3 = (Array)titleObject;
-        var designerObject = array[4];
+        var itemTitleArray = (Array)titleObject;
+        var designerObject = itemMass[4];
         if (!(designerObject is Array)) designerObject = RuntimeServices.Coerce(designerObject, typeof(Array));
-        var array4 = (Array)designerObject;
-        var urlObject = array[5];
+        var itemDesignerArray = (Array)designerObject;
+        var urlObject = itemMass[5];
         if (!(urlObject is Array)) urlObject = RuntimeServices.Coerce(urlObject, typeof(Array));
-        var array5 = (Array)urlObject;
-        var spriteNameObject = array[6];
+        var itemURLArray = (Array)urlObject;
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array6 = (Array)spriteNameObject;
-        var array7 = variables.XmlSpriteNameArray();
-        var value3 = array7.ToBuiltin(typeof(string));
-        var strArray = value3 as string[];
-        var array8 = variables.MyUsedHeartValueArray();
+        var spriteNameArray = (Array)spriteNameObject;
+        var xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
+        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         var objPath = "Canvas/windowDetail/item/";
-        for (var i = 0; i <= array6.length - 1; i++)
+        for (var i = 0; i <= spriteNameArray.length - 1; i++)
         {
-            if (idValue == UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, array6[i])))
+            if (idValue == UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, spriteNameArray[i])))
             {
                 ((Text)GameObject.Find(RuntimeServices.op_Addition(objPath, "txtTitle")).GetComponent(typeof(Text)))
-                    .text = RuntimeServices.op_Addition(string.Empty, array3[i]);
+                    .text = RuntimeServices.op_Addition(string.Empty, itemTitleArray[i]);
                 ((Text)GameObject.Find(RuntimeServices.op_Addition(objPath, "txtDesigner"))
-                    .GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(string.Empty, array4[i]);
+                    .GetComponent(typeof(Text))).text = RuntimeServices.op_Addition(string.Empty, itemDesignerArray[i]);
                 ((Text)GameObject.Find(RuntimeServices.op_Addition(objPath, "txtURL")).GetComponent(typeof(Text)))
-                    .text = RuntimeServices.op_Addition(string.Empty, array5[i]);
+                    .text = RuntimeServices.op_Addition(string.Empty, itemURLArray[i]);
                 Sprite loadedSprite = null;
                 // Resource names are zero-padded to three digits. Id 7 loads "007", id 42 loads
                 // "042", and ids of 100 or more load the name unchanged.
                 if (idValue <= 9)
                 {
-                    loadedSprite = (Sprite)Resources.Load(RuntimeServices.op_Addition("00", array6[i]),
+                    loadedSprite = (Sprite)Resources.Load(RuntimeServices.op_Addition("00", spriteNameArray[i]),
                         typeof(Sprite));
                     // Yielding the sprite only delays the rest by one frame, because
                     // Resources.Load has already finished.
@@ -714,13 +714,13 @@ public class UICategory : MonoBehaviour
                 }
                 else if (idValue >= 10 && idValue <= 99)
                 {
-                    loadedSprite = (Sprite)Resources.Load(RuntimeServices.op_Addition("0", array6[i]),
+                    loadedSprite = (Sprite)Resources.Load(RuntimeServices.op_Addition("0", spriteNameArray[i]),
                         typeof(Sprite));
                     yield return loadedSprite;
                 }
                 else if (idValue >= 100)
                 {
-                    var spriteName = array6[i];
+                    var spriteName = spriteNameArray[i];
                     if (!(spriteName is string)) spriteName = RuntimeServices.Coerce(spriteName, typeof(string));
                     loadedSprite = (Sprite)Resources.Load((string)spriteName, typeof(Sprite));
                     yield return loadedSprite;
@@ -740,18 +740,18 @@ public class UICategory : MonoBehaviour
                 // The same heart display rules as SetMyHeartCount apply here. isShowWindow is
                 // already true, so the large badge changes as well.
                 if (UnityBuiltins.parseInt(
-                        array8[System.Array.IndexOf(strArray, array6[i].ToString())].ToString()) <= 1)
+                        myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, spriteNameArray[i].ToString())].ToString()) <= 1)
                 {
                     ((Text)GameObject.Find(RuntimeServices.op_Addition(objPath, "textHeartCount"))
                         .GetComponent(typeof(Text))).text = string.Empty;
                     if (UnityBuiltins.parseInt(
-                            array8[System.Array.IndexOf(strArray, array6[i].ToString())].ToString()) == 0)
+                            myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, spriteNameArray[i].ToString())].ToString()) == 0)
                     {
                         SetBadgeOff();
                         SetSmallBadgeOff(idValue);
                     }
                     else if (UnityBuiltins.parseInt(
-                                 array8[System.Array.IndexOf(strArray, array6[i].ToString())].ToString()) == 1)
+                                 myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, spriteNameArray[i].ToString())].ToString()) == 1)
                     {
                         SetBadgeOn();
                         SetSmallBadgeOn(idValue);
@@ -762,7 +762,7 @@ public class UICategory : MonoBehaviour
                     var textHeartCount =
                         (Text)GameObject.Find(RuntimeServices.op_Addition(objPath, "textHeartCount"))
                             .GetComponent(typeof(Text));
-                    var heartValue = array8[System.Array.IndexOf(strArray, array6[i].ToString())];
+                    var heartValue = myUsedHeartValueArray[System.Array.IndexOf(xmlSpriteNameString, spriteNameArray[i].ToString())];
                     if (!(heartValue is string)) heartValue = RuntimeServices.Coerce(heartValue, typeof(string));
                     textHeartCount.text = (string)heartValue;
                     SetBadgeOn();
@@ -791,21 +791,21 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void BtnVisit()
     {
-        var array = variables.ItemMass();
-        var urlObject = array[5];
+        var itemMass = variables.ItemMass();
+        var urlObject = itemMass[5];
         if (!(urlObject is Array)) urlObject = RuntimeServices.Coerce(urlObject, typeof(Array));
-        var array5 = (Array)urlObject;
-        var spriteNameObject = array[6];
+        var itemURLArray = (Array)urlObject;
+        var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
-        var array6 = (Array)spriteNameObject;
-        var array7 = variables.XmlSpriteNameArray();
-        var array8 = variables.MyUsedHeartValueArray();
+        var spriteNameArray = (Array)spriteNameObject;
+        var xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         string url = null;
-        for (var i = 0; i <= array6.length - 1; i++)
+        for (var i = 0; i <= spriteNameArray.length - 1; i++)
         {
-            if (detailItemId == UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, array6[i])))
+            if (detailItemId == UnityBuiltins.parseInt(RuntimeServices.op_Addition(string.Empty, spriteNameArray[i])))
             {
-                url = RuntimeServices.op_Addition(string.Empty, array5[i].ToString());
+                url = RuntimeServices.op_Addition(string.Empty, itemURLArray[i].ToString());
                 break;
             }
         }
@@ -969,7 +969,7 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void ResetUIPosition()
     {
-        var viewportBox = GameObject.FindWithTag("myTotalHeartCount");
+        var myTotalHeartCount = GameObject.FindWithTag("myTotalHeartCount");
         float xpos;
         Vector3 pos;
         float temp2;
@@ -979,26 +979,26 @@ public class UICategory : MonoBehaviour
         if (variables.MyLeftHeartCount() >= 100)
         {
             xpos = -0.21f;
-            pos = viewportBox.transform.position;
+            pos = myTotalHeartCount.transform.position;
             float temp;
             pos.x = temp = xpos;
-            viewportBox.transform.position = pos;
+            myTotalHeartCount.transform.position = pos;
         }
         else if (variables.MyLeftHeartCount() >= 10)
         {
             temp2 = -0.24f;
-            pos2 = viewportBox.transform.position;
+            pos2 = myTotalHeartCount.transform.position;
             float xpos2;
             pos2.x = xpos2 = temp2;
-            viewportBox.transform.position = pos2;
+            myTotalHeartCount.transform.position = pos2;
         }
         else if (variables.MyLeftHeartCount() < 10)
         {
             xpos3 = -0.28f;
-            pos3 = viewportBox.transform.position;
+            pos3 = myTotalHeartCount.transform.position;
             float temp3;
             pos3.x = temp3 = xpos3;
-            viewportBox.transform.position = pos3;
+            myTotalHeartCount.transform.position = pos3;
         }
     }
 }
