@@ -253,8 +253,7 @@ public class UICategory : MonoBehaviour
         // XmlSpriteNameArray, not by the row index i. That is why every heart lookup goes through
         // IndexOf.
         var xmlSpriteNameArray = variables.XmlSpriteNameArray();
-        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
-        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var xmlSpriteNameString = xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
         var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         for (var i = 0; i <= spriteNameArray.length - 1; i++)
         {
@@ -371,8 +370,7 @@ public class UICategory : MonoBehaviour
         var spriteNameObject = itemMass[6];
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
         var spriteNameArray = (Array)spriteNameObject;
-        RectTransform itemsPanelRect = null;
-        itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
+        var itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
         itemSumHeight = 475;
         itemsPanelRect.sizeDelta = new Vector2(720, itemSumHeight * spriteNameArray.length);
     }
@@ -384,9 +382,8 @@ public class UICategory : MonoBehaviour
     {
         scrollController.ScrollRectNormalize();
         var spriteNameArray = variables.SpriteNameArray();
-        RectTransform itemsPanelRect = null;
         int itemSumHeight = default(int);
-        itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
+        var itemsPanelRect = (RectTransform)itemsPanel.GetComponent("RectTransform");
         itemSumHeight = 440;
         itemsPanelRect.sizeDelta = new Vector2(720, itemSumHeight * spriteNameArray.length);
     }
@@ -437,8 +434,7 @@ public class UICategory : MonoBehaviour
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
         var spriteNameArray = (Array)spriteNameObject;
         var xmlSpriteNameArray = variables.XmlSpriteNameArray();
-        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
-        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var xmlSpriteNameString = xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
         var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         Text textTotalHeartCountHere = null;
         textTotalHeartCountHere = (Text)GameObject.Find("Canvas/UItop/textTotalHeartCount").GetComponent("Text");
@@ -448,9 +444,7 @@ public class UICategory : MonoBehaviour
         // built and named them.
         var typeValueLocal = typeValue;
         int i;
-        Text itemTitle;
         int i2;
-        Text txtDesigner;
         int i3;
         Text textHeartCount;
         Text textHeartCountInDetail;
@@ -466,7 +460,7 @@ public class UICategory : MonoBehaviour
             i = 0;
             for (; i <= spriteNameArray.length - 1; i++)
             {
-                itemTitle =
+                var itemTitle =
                     (Text)GameObject.Find(
                             RuntimeServices.op_Addition(
                                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item",
@@ -484,7 +478,7 @@ public class UICategory : MonoBehaviour
             i2 = 0;
             for (; i2 <= spriteNameArray.length - 1; i2++)
             {
-                txtDesigner =
+                var txtDesigner =
                     (Text)GameObject.Find(
                             RuntimeServices.op_Addition(
                                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item",
@@ -546,8 +540,7 @@ public class UICategory : MonoBehaviour
         if (isShowWindow == isTrue)
         {
             var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image badgeImage = null;
-            badgeImage = (Image)badge.GetComponent("Image");
+            var badgeImage = (Image)badge.GetComponent("Image");
             badgeImage.sprite = badgeHeartRed;
         }
     }
@@ -558,8 +551,7 @@ public class UICategory : MonoBehaviour
         if (isShowWindow == isTrue)
         {
             var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image badgeImage = null;
-            badgeImage = (Image)badge.GetComponent("Image");
+            var badgeImage = (Image)badge.GetComponent("Image");
             badgeImage.sprite = badgeHeartGray;
         }
     }
@@ -573,8 +565,7 @@ public class UICategory : MonoBehaviour
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue),
                 "/panelHeartCountActiveHeart"));
-        Image badgeImage = null;
-        badgeImage = (Image)badge.GetComponent("Image");
+        var badgeImage = (Image)badge.GetComponent("Image");
         badgeImage.sprite = badgeSmallHeartRed;
     }
 
@@ -584,8 +575,7 @@ public class UICategory : MonoBehaviour
             RuntimeServices.op_Addition(
                 RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue),
                 "/panelHeartCountActiveHeart"));
-        Image badgeImage = null;
-        badgeImage = (Image)badge.GetComponent("Image");
+        var badgeImage = (Image)badge.GetComponent("Image");
         badgeImage.sprite = badgeSmallHeartGray;
     }
 
@@ -642,8 +632,7 @@ public class UICategory : MonoBehaviour
         // RectTransform units. The two must stay in step if either one changes.
         var ypos = objCount * -0.69f + 0.8f;
         var pos = itemRect.transform.position;
-        var temp = ypos;
-        pos.y = temp;
+        pos.y = ypos;
         itemRect.transform.position = pos;
     }
 
@@ -687,8 +676,7 @@ public class UICategory : MonoBehaviour
         if (!(spriteNameObject is Array)) spriteNameObject = RuntimeServices.Coerce(spriteNameObject, typeof(Array));
         var spriteNameArray = (Array)spriteNameObject;
         var xmlSpriteNameArray = variables.XmlSpriteNameArray();
-        var xmlSpriteNameObject = xmlSpriteNameArray.ToBuiltin(typeof(string));
-        var xmlSpriteNameString = xmlSpriteNameObject as string[];
+        var xmlSpriteNameString = xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
         var myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         var objPath = "Canvas/windowDetail/item/";
         for (var i = 0; i <= spriteNameArray.length - 1; i++)
@@ -732,10 +720,8 @@ public class UICategory : MonoBehaviour
                 // The screenshot's scale and y of 0.55 are set again each time the window opens.
                 GameObject.Find(RuntimeServices.op_Addition(objPath, "screenShot")).transform.localScale =
                     new Vector3(245, 210, 1);
-                var temp = 0.55f;
                 var pos = GameObject.Find(RuntimeServices.op_Addition(objPath, "screenShot")).transform.position;
-                float ypos;
-                pos.y = ypos = temp;
+                pos.y = 0.55f;
                 GameObject.Find(RuntimeServices.op_Addition(objPath, "screenShot")).transform.position = pos;
                 // The same heart display rules as SetMyHeartCount apply here. isShowWindow is
                 // already true, so the large badge changes as well.
