@@ -182,11 +182,11 @@ public class UIFavorite : MonoBehaviour
         var itemDesignerArray = (Boo.Lang.Runtime.RuntimeServices.Coerce(itemMass[4], typeof(UnityScript.Lang.Array)) as UnityScript.Lang.Array);
         var itemURLArray = (Boo.Lang.Runtime.RuntimeServices.Coerce(itemMass[5], typeof(UnityScript.Lang.Array)) as UnityScript.Lang.Array);
         var spriteNameArray = (Boo.Lang.Runtime.RuntimeServices.Coerce(itemMass[6], typeof(UnityScript.Lang.Array)) as UnityScript.Lang.Array);
-        UnityScript.Lang.Array _xmlSpriteNameArray = variables.XmlSpriteNameArray();
+        UnityScript.Lang.Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
         // Heart values are stored in the order of the xml sprite-name list, not the favourites
         // order. Each row therefore looks up its sprite name here with IndexOf to find its heart
         // value.
-        string[] xmlSpriteNameString = _xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
+        string[] xmlSpriteNameString = xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         for (int i = 0; i <= (spriteNameArray).length - 1; i++)
         {
