@@ -111,15 +111,15 @@ public class UIFavorite : MonoBehaviour
     public virtual void Awake()
     {
         variables = ((variables)(((GameObject.FindWithTag("variables"))).GetComponent("variables")));
-        userData = ((userData)(((MonoBehaviour)this).GetComponent("userData")));
-        debugController = ((debugController)(((MonoBehaviour)this).GetComponent("debugController")));
-        scrollController = ((scrollController)(((MonoBehaviour)this).GetComponent("scrollController")));
-        xmlReader = ((xmlReader)(((MonoBehaviour)this).GetComponent("xmlReader")));
-        UITextLanguage = ((UITextLanguage)(((MonoBehaviour)this).GetComponent("UITextLanguage")));
-        appConfig = ((appConfig)(((MonoBehaviour)this).GetComponent("appConfig")));
-        transition = ((transition)(((MonoBehaviour)this).GetComponent("transition")));
-        UIBtns = ((UIBtns)(((MonoBehaviour)this).GetComponent("UIBtns")));
-        functions = ((functions)(((MonoBehaviour)this).GetComponent("functions")));
+        userData = (userData)GetComponent("userData");
+        debugController = (debugController)GetComponent("debugController");
+        scrollController = (scrollController)GetComponent("scrollController");
+        xmlReader = (xmlReader)GetComponent("xmlReader");
+        UITextLanguage = (UITextLanguage)GetComponent("UITextLanguage");
+        appConfig = (appConfig)GetComponent("appConfig");
+        transition = (transition)GetComponent("transition");
+        UIBtns = (UIBtns)GetComponent("UIBtns");
+        functions = (functions)GetComponent("functions");
         visibleItemCount = 0;
         isCheckUITextVisible = false;
         // The detail window starts hidden, and isShowWindow is cleared to match it. The badge
@@ -188,7 +188,7 @@ public class UIFavorite : MonoBehaviour
         // value.
         string[] xmlSpriteNameString = xmlSpriteNameArray.ToBuiltin(typeof(string)) as string[];
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
-        for (int i = 0; i <= (spriteNameArray).length - 1; i++)
+        for (int i = 0; i <= spriteNameArray.length - 1; i++)
         {
             visibleItemCount++;
             // The row must be parented and renamed before the GameObject.Find calls below, because
@@ -286,7 +286,7 @@ public class UIFavorite : MonoBehaviour
         RectTransform itemsPanelRect = null;
         itemsPanelRect = ((RectTransform)(itemsPanel.GetComponent("RectTransform")));
         itemHeight = 485;
-        (itemsPanelRect).sizeDelta = new Vector2(720, itemHeight * spriteNameArray.length);
+        itemsPanelRect.sizeDelta = new Vector2(720, itemHeight * spriteNameArray.length);
     }
     
     /// <summary>
@@ -301,7 +301,7 @@ public class UIFavorite : MonoBehaviour
         itemHeight = default(int);
         panelRect = ((RectTransform)(itemsPanel.GetComponent("RectTransform")));
         itemHeight = 440;
-        (panelRect).sizeDelta = new Vector2(720, itemHeight * spriteNameArray.length);
+        panelRect.sizeDelta = new Vector2(720, itemHeight * spriteNameArray.length);
     }
     
     /// <summary>
@@ -338,7 +338,7 @@ public class UIFavorite : MonoBehaviour
         else if (textType == "itemTitle")
         {
             int i1 = 0;
-            while (i1 <= (spriteNameArray).length - 1)
+            while (i1 <= spriteNameArray.length - 1)
             {
                 Text txtTitle = ((Text)(GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", spriteNameArray[i1]), "/txtTitle")).GetComponent(typeof(Text))));
                 txtTitle.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, itemTitleArray[i1]), " ( by "), itemDesignerArray[i1].ToString()), " )");
@@ -348,7 +348,7 @@ public class UIFavorite : MonoBehaviour
         else if (textType == "itemCreater")
         {
             int i2 = 0;
-            while (i2 <= (spriteNameArray).length - 1)
+            while (i2 <= spriteNameArray.length - 1)
             {
                 Text txtDesigner = ((Text)(GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", spriteNameArray[i2]), "/txtDesigner")).GetComponent(typeof(Text))));
                 txtDesigner.text = itemURLArray[i2].ToString();
@@ -447,7 +447,7 @@ public class UIFavorite : MonoBehaviour
         var spriteNameArray = (Boo.Lang.Runtime.RuntimeServices.Coerce(itemMass[6], typeof(UnityScript.Lang.Array)) as UnityScript.Lang.Array);
         UnityScript.Lang.Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
-        for (int i = 0; i <= (spriteNameArray).length - 1; i++)
+        for (int i = 0; i <= spriteNameArray.length - 1; i++)
         {
             Text txtTitle = ((Text)(GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", spriteNameArray[i]), "/txtTitle")).GetComponent("Text")));
             txtTitle.text = Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, itemTitleArray[i]), " ( by "), itemDesignerArray[i].ToString()), " )");
@@ -517,7 +517,7 @@ public class UIFavorite : MonoBehaviour
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         string passageWay = null;
         // Finds the URL of the open item by matching its id against the numeric sprite names.
-        for (int i = 0; i <= (spriteNameArray).length - 1; i++)
+        for (int i = 0; i <= spriteNameArray.length - 1; i++)
         {
             if (detailItemId == UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, spriteNameArray[i])))
             {
@@ -547,7 +547,7 @@ public class UIFavorite : MonoBehaviour
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
         string objPath = "Canvas/windowDetail/item/";
         MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition("spriteNameArray : ", spriteNameArray));
-        for (int i = 0; i <= (spriteNameArray).length - 1; i++)
+        for (int i = 0; i <= spriteNameArray.length - 1; i++)
         {
             MonoBehaviour.print(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("idValue : ", idValue), "   spriteNameArray : "), spriteNameArray[i]));
             // Only the entry whose sprite name equals idValue fills the window. The loop stops
