@@ -392,24 +392,20 @@ public class UIFavorite : MonoBehaviour
     /// </summary>
     public virtual void SetBadgeOn()
     {
-        bool shown = true;
-        if ((isShowWindow == shown))
+        if (isShowWindow)
         {
             GameObject badgeHeartCount = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image imageBadgeHeartCount = null;
-            imageBadgeHeartCount = ((Image)(badgeHeartCount.GetComponent("Image")));
+            Image imageBadgeHeartCount = (Image)badgeHeartCount.GetComponent("Image");
             imageBadgeHeartCount.sprite = badgeHeartRed;
         }
     }
     
     public virtual void SetBadgeOff()
     {
-        bool shown = true;
-        if ((isShowWindow == shown))
+        if (isShowWindow)
         {
             GameObject badgeHeartCount = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-            Image imageBadgeHeartCount = null;
-            imageBadgeHeartCount = ((Image)(badgeHeartCount.GetComponent("Image")));
+            Image imageBadgeHeartCount = (Image)badgeHeartCount.GetComponent("Image");
             imageBadgeHeartCount.sprite = badgeHeartGray;
         }
     }
@@ -421,16 +417,14 @@ public class UIFavorite : MonoBehaviour
     public virtual void SetSmallBadgeOn(int idValue)
     {
         GameObject badgeHeartCount = GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue), "/panelHeartCountActiveHeart"));
-        Image imageBadgeHeartCount = null;
-        imageBadgeHeartCount = ((Image)(badgeHeartCount.GetComponent("Image")));
+        Image imageBadgeHeartCount = (Image)badgeHeartCount.GetComponent("Image");
         imageBadgeHeartCount.sprite = badgeSmallHeartRed;
     }
     
     public virtual void SetSmallBadgeOff(int idValue)
     {
         GameObject badgeHeartCount = GameObject.Find(Boo.Lang.Runtime.RuntimeServices.op_Addition(Boo.Lang.Runtime.RuntimeServices.op_Addition("Canvas/contentsPanel/scrollView/itemsPanel/item", idValue), "/panelHeartCountActiveHeart"));
-        Image imageBadgeHeartCount = null;
-        imageBadgeHeartCount = ((Image)(badgeHeartCount.GetComponent("Image")));
+        Image imageBadgeHeartCount = (Image)badgeHeartCount.GetComponent("Image");
         imageBadgeHeartCount.sprite = badgeSmallHeartGray;
     }
 
@@ -716,8 +710,7 @@ public class UIFavorite : MonoBehaviour
     public virtual void AlertMoreHearts()
     {
         variables.SetIsAlertNoHearts(true);
-        Animator btnMoreHeartAlert = null;
-        btnMoreHeartAlert = ((Animator)(GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator))));
+        Animator btnMoreHeartAlert = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
         btnMoreHeartAlert.Play("btnMoreHeartAlert");
     }
     
@@ -727,8 +720,7 @@ public class UIFavorite : MonoBehaviour
     public virtual void AlertStopMoreHearts()
     {
         variables.SetIsAlertNoHearts(false);
-        Animator btnMoreHeartAlert = null;
-        btnMoreHeartAlert = ((Animator)(GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator))));
+        Animator btnMoreHeartAlert = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
         btnMoreHeartAlert.Play("btnMoreHeartStand");
     }
     
