@@ -203,14 +203,13 @@ public class UIRank : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool isTrue = true;
 		if (Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (!isShowWindow && !isPop)
 			{
 				SceneManager.LoadScene("title");
 			}
-			else if (isShowWindow == isTrue)
+			else if (isShowWindow)
 			{
 				windowDetail.SetActive(false);
 				UIHeartHide(true);
@@ -666,8 +665,7 @@ public class UIRank : MonoBehaviour
 	/// </summary>
 	public virtual void SetBadgeOn()
 	{
-		bool isTrue = true;
-		if (isShowWindow == isTrue)
+		if (isShowWindow)
 		{
 			var badgeObj = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
 			Image badgeImage = null;
@@ -678,8 +676,7 @@ public class UIRank : MonoBehaviour
 
 	public virtual void SetBadgeOff()
 	{
-		bool isTrue = true;
-		if (isShowWindow == isTrue)
+		if (isShowWindow)
 		{
 			var badgeObj = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
 			Image badgeImage = null;
@@ -778,15 +775,13 @@ public class UIRank : MonoBehaviour
 
 	public virtual void UIHeartHide(bool booleanValue)
 	{
-		var isTrue = true;
-		var isHide = booleanValue;
-		if (isHide == isTrue)
+		if (booleanValue)
 		{
 			GameObject.Find("Canvas/UItop/textLeftHeartCount").SetActive(false);
 			GameObject.Find("Canvas/UItop/badgeLeftHeartCount").SetActive(false);
 			GameObject.Find("Canvas/UItop/textTotalHeartCount").SetActive(false);
 		}
-		else if (!isHide)
+		else if (!booleanValue)
 		{
 			GameObject.Find("Canvas/UItop/textLeftHeartCount").SetActive(true);
 			GameObject.Find("Canvas/UItop/badgeLeftHeartCount").SetActive(true);
@@ -825,30 +820,26 @@ public class UIRank : MonoBehaviour
 	/// </summary>
 	public virtual void ResetUIPosition()
 	{
-		bool isTrue = true;
-		if (isShowWindow == isTrue)
+		if (isShowWindow)
 		{
 			var totalHeartObj = GameObject.FindWithTag("myTotalHeartCount");
 
 			if (variables.MyLeftHeartCount() >= 100)
 			{
-				var positionX = -0.21f;
 				var position = totalHeartObj.transform.position;
-				position.x = positionX;
+				position.x = -0.21f;
 				totalHeartObj.transform.position = position;
 			}
 			else if (variables.MyLeftHeartCount() >= 10)
 			{
-				var positionX = -0.24f;
 				var position = totalHeartObj.transform.position;
-				position.x = positionX;
+				position.x = -0.24f;
 				totalHeartObj.transform.position = position;
 			}
 			else if (variables.MyLeftHeartCount() < 10)
 			{
-				var positionX = -0.28f;
 				var position = totalHeartObj.transform.position;
-				position.x = positionX;
+				position.x = -0.28f;
 				totalHeartObj.transform.position = position;
 			}
 		}
