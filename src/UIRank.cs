@@ -551,9 +551,8 @@ public class UIRank : MonoBehaviour
 				}
 				else if (idValue >= 100)
 				{
-					object spriteNameValue = spriteNameArray[i] as string ??
+					var spriteName = spriteNameArray[i] as string ??
 					                 (string) RuntimeServices.Coerce(spriteNameArray[i], typeof(string));
-					var spriteName = (string) spriteNameValue;
 					loadedSprite =
 						(Sprite) Resources.Load(spriteName, typeof(Sprite));
 					yield return loadedSprite;
@@ -638,12 +637,10 @@ public class UIRank : MonoBehaviour
 	public virtual void ResetItemsPanelSize()
 	{
 		var spriteNameArray = variables.SpriteNameArray();
-		RectTransform panelRect = null;
-		int itemHeight;
 
 		var itemsPanel = GameObject.FindWithTag("itemsPanel");
-		panelRect = (RectTransform) itemsPanel.GetComponent("RectTransform");
-		itemHeight = 475;
+		var panelRect = (RectTransform) itemsPanel.GetComponent("RectTransform");
+		int itemHeight = 475;
 
 		// Each row takes 475 units, so 10 entries make the panel 720 by 4750. This uses
 		// SpriteNameArray, not itemMass[6], so the two must have the same length or the scroll
@@ -668,8 +665,7 @@ public class UIRank : MonoBehaviour
 		if (isShowWindow)
 		{
 			var badgeObj = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-			Image badgeImage = null;
-			badgeImage = (Image) badgeObj.GetComponent("Image");
+			Image badgeImage = (Image) badgeObj.GetComponent("Image");
 			badgeImage.sprite = badgeHeartRed;
 		}
 	}
@@ -679,8 +675,7 @@ public class UIRank : MonoBehaviour
 		if (isShowWindow)
 		{
 			var badgeObj = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
-			Image badgeImage = null;
-			badgeImage = (Image) badgeObj.GetComponent("Image");
+			Image badgeImage = (Image) badgeObj.GetComponent("Image");
 			badgeImage.sprite = badgeHeartGray;
 		}
 	}
@@ -689,8 +684,7 @@ public class UIRank : MonoBehaviour
 	{
 		var badgeObj = GameObject.Find("Canvas/contentsPanel/scrollView/itemsPanel/item" + idValue +
 		                             "/panelHeartCountActiveHeart");
-		Image badgeImage = null;
-		badgeImage = (Image) badgeObj.GetComponent("Image");
+		Image badgeImage = (Image) badgeObj.GetComponent("Image");
 		badgeImage.sprite = badgeSmallHeartRed;
 	}
 
@@ -698,8 +692,7 @@ public class UIRank : MonoBehaviour
 	{
 		var badgeObj = GameObject.Find("Canvas/contentsPanel/scrollView/itemsPanel/item" + idValue +
 		                             "/panelHeartCountActiveHeart");
-		Image badgeImage = null;
-		badgeImage = (Image) badgeObj.GetComponent("Image");
+		Image badgeImage = (Image) badgeObj.GetComponent("Image");
 		badgeImage.sprite = badgeSmallHeartGray;
 	}
 
@@ -795,16 +788,14 @@ public class UIRank : MonoBehaviour
 	public virtual void AlertMoreHearts()
 	{
 		variables.SetIsAlertNoHearts(true);
-		Animator animator = null;
-		animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
+		Animator animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
 		animator.Play("btnMoreHeartAlert");
 	}
 
 	public virtual void AlertStopMoreHearts()
 	{
 		variables.SetIsAlertNoHearts(false);
-		Animator animator = null;
-		animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
+		Animator animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
 		animator.Play("btnMoreHeartStand");
 	}
 
@@ -867,8 +858,7 @@ public class UIRank : MonoBehaviour
 		isPop = false;
 		variables.SetIsAlertNoHearts(false);
 
-		Animator animator = null;
-		animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
+		Animator animator = (Animator) GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
 		animator.Play("btnMoreHeartStand");
 
 		// SendMessage throws if no object named mainController exists in the scene.
@@ -964,9 +954,7 @@ public class UIRank : MonoBehaviour
 
 		var items = GameObject.FindGameObjectsWithTag("item");
 
-		var i = 0;
-
-		for (var count = items.Length; i < count; i++)
+		for (var i = 0; i < items.Length; i++)
 			Destroy(items[i]);
 
 		variables.SetPresentRankType(rankTypeValue);
