@@ -100,10 +100,6 @@ public class UIFavorite : MonoBehaviour
     
     private GameObject badgeMyHeartCount;
     
-    public UIFavorite()
-    {
-    }
-    
     /// <summary>
     /// Collects sibling components and scene UI before any Start runs, so that Start and the item
     /// building can use them.
@@ -454,15 +450,14 @@ public class UIFavorite : MonoBehaviour
     
     public virtual void InitChildItemPosition(GameObject obj, int objCount)
     {
-        RectTransform items = (RectTransform)obj.GetComponent("RectTransform");
-        items.localScale = new Vector3(1, 1, 1);
-        float y;
+        RectTransform itemRect = (RectTransform)obj.GetComponent("RectTransform");
+        itemRect.localScale = new Vector3(1, 1, 1);
         // Vertical spacing is 0.69 world units, starting from 0.8. For example, index 0 sits at y
         // 0.8 and index 2 at y -0.58.
-        y = objCount * -0.69f + 0.8f;
-        Vector3 itemView = items.position;
-        itemView.y = y;
-        items.position = itemView;
+        float y = objCount * -0.69f + 0.8f;
+        Vector3 position = itemRect.position;
+        position.y = y;
+        itemRect.position = position;
         IsInitedItemsComplete();
     }
 
@@ -509,17 +504,17 @@ public class UIFavorite : MonoBehaviour
         var spriteNameArray = (Boo.Lang.Runtime.RuntimeServices.Coerce(itemMass[6], typeof(UnityScript.Lang.Array)) as UnityScript.Lang.Array);
         UnityScript.Lang.Array xmlSpriteNameArray = variables.XmlSpriteNameArray();
         UnityScript.Lang.Array myUsedHeartValueArray = variables.MyUsedHeartValueArray();
-        string passageWay = null;
+        string url = null;
         // Finds the URL of the open item by matching its id against the numeric sprite names.
         for (int i = 0; i <= spriteNameArray.length - 1; i++)
         {
             if (detailItemId == UnityBuiltins.parseInt(Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, spriteNameArray[i])))
             {
-                passageWay = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, itemURLArray[i].ToString());
+                url = Boo.Lang.Runtime.RuntimeServices.op_Addition(string.Empty, itemURLArray[i].ToString());
                 break;
             }
         }
-        Application.OpenURL(passageWay);
+        Application.OpenURL(url);
     }
 
     /// <summary>
@@ -710,8 +705,8 @@ public class UIFavorite : MonoBehaviour
     public virtual void AlertMoreHearts()
     {
         variables.SetIsAlertNoHearts(true);
-        Animator btnMoreHeartAlert = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
-        btnMoreHeartAlert.Play("btnMoreHeartAlert");
+        Animator animator = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
+        animator.Play("btnMoreHeartAlert");
     }
     
     /// <summary>
@@ -720,8 +715,8 @@ public class UIFavorite : MonoBehaviour
     public virtual void AlertStopMoreHearts()
     {
         variables.SetIsAlertNoHearts(false);
-        Animator btnMoreHeartAlert = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
-        btnMoreHeartAlert.Play("btnMoreHeartStand");
+        Animator animator = (Animator)GameObject.FindWithTag("btnMoreHeart").GetComponent(typeof(Animator));
+        animator.Play("btnMoreHeartStand");
     }
     
     /// <summary>
@@ -742,31 +737,21 @@ public class UIFavorite : MonoBehaviour
         GameObject myTotalHeartCount = GameObject.FindWithTag("myTotalHeartCount");
         if (variables.MyLeftHeartCount() >= 100)
         {
-            float xValue;
-            xValue = -0.21f;
-            Vector3 distance = myTotalHeartCount.transform.position;
-            distance.x = xValue;
-            myTotalHeartCount.transform.position = distance;
+            Vector3 position = myTotalHeartCount.transform.position;
+            position.x = -0.21f;
+            myTotalHeartCount.transform.position = position;
         }
         else if (variables.MyLeftHeartCount() >= 10)
         {
-            float xValue;
-            xValue = -0.24f;
-            Vector3 distance = myTotalHeartCount.transform.position;
-            distance.x = xValue;
-            myTotalHeartCount.transform.position = distance;
+            Vector3 position = myTotalHeartCount.transform.position;
+            position.x = -0.24f;
+            myTotalHeartCount.transform.position = position;
         }
         else if (variables.MyLeftHeartCount() < 10)
         {
-            float xValue;
-            xValue = -0.28f;
-            Vector3 distance = myTotalHeartCount.transform.position;
-            distance.x = xValue;
-            myTotalHeartCount.transform.position = distance;
+            Vector3 position = myTotalHeartCount.transform.position;
+            position.x = -0.28f;
+            myTotalHeartCount.transform.position = position;
         }
-    }
-
-    public virtual void Main()
-    {
     }
 }
