@@ -196,10 +196,9 @@ public class UICategory : MonoBehaviour
         // goes to the title scene. With the list shown, it reloads this scene with isFirstCategory
         // at 0, which reopens the picker. Otherwise it closes the detail window, or else the
         // popup.
-        var isTrue = true;
         if (Input.GetKeyDown(KeyCode.Escape))
         {
-            if (!isShowWindow && !isPop && isMenuOpen == isTrue)
+            if (!isShowWindow && !isPop && isMenuOpen)
             {
                 SceneManager.LoadScene("title");
             }
@@ -209,12 +208,12 @@ public class UICategory : MonoBehaviour
                 PlayerPrefs.SetInt("isFirstCategory", 0);
                 SceneManager.LoadScene("ingameCategory");
             }
-            else if (isShowWindow == isTrue)
+            else if (isShowWindow)
             {
                 windowDetail.SetActive(false);
                 isShowWindow = false;
             }
-            else if (isPop == isTrue)
+            else if (isPop)
             {
                 UnityEngine.Object.Destroy(GameObject.FindWithTag("popup"));
                 AlertStopMoreHearts();
@@ -536,8 +535,7 @@ public class UICategory : MonoBehaviour
     /// </summary>
     public virtual void SetBadgeOn()
     {
-        var isTrue = true;
-        if (isShowWindow == isTrue)
+        if (isShowWindow)
         {
             var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
             var badgeImage = (Image)badge.GetComponent("Image");
@@ -547,8 +545,7 @@ public class UICategory : MonoBehaviour
 
     public virtual void SetBadgeOff()
     {
-        var isTrue = true;
-        if (isShowWindow == isTrue)
+        if (isShowWindow)
         {
             var badge = GameObject.Find("Canvas/windowDetail/item/panelHeartCountActiveHeart");
             var badgeImage = (Image)badge.GetComponent("Image");
